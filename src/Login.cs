@@ -168,7 +168,7 @@ public class Login : MonoBehaviour {
         if (error_str.Length > 0)
         {
             login_error.text = error_str;
-            UIMsgBox.ShowMsxBox(login_error.text);
+            UIMsgBox.ShowMsxBox(login_error.text, null);
         }
     }
 

@@ -1,5 +1,3 @@
-using dp8_game_client;
-using jzd_client;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;

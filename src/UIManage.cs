@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using GameSDK;
 
 /// <summary>
 /// Singleton UI controller for the lobby and the card table. Awake stores the instance, and the
