@@ -435,6 +435,7 @@ public class Login : MonoBehaviour {
         {
             InputPwds.value = string.Empty;
             GameSdkConfig.SavePlayerInfo(PeldaVio.Comm.GlobalVar.GAME_ID, uName, myuserid, string.Empty, 0);
+            GameSdkConfig.my_md5psw = ZXBase.getMD5String(PassWord);
         }
     }
     #region 游戏类型选择

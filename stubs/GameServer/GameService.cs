@@ -69,6 +69,8 @@ namespace GameServer
         public static int CounterSeconds = 10;      // counter-kick (the client's clock is 10)
         public static int BotMilliseconds = 1000;   // a computer seat's (and auto-play's) pause before it acts
         public static int QueueMilliseconds = 1000; // queue before seating, seating before the deal
+        public static List<int> NextDeck;           // the next deal's card order (tests): seats 0-2 get 17 each, the rest is the bottom; null shuffles
+        public static int FirstBidder = -1;         // the seat that bids first (tests); -1 a random one
 
         public static readonly Room[] Rooms =
         {

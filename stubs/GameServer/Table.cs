@@ -132,7 +132,8 @@ namespace GameServer
 
         void Deal()
         {
-            var deck = Enumerable.Range(1, 54).OrderBy(x => rnd.Next()).ToList();
+            var deck = GameService.NextDeck ?? Enumerable.Range(1, 54).OrderBy(x => rnd.Next()).ToList();
+            GameService.NextDeck = null;
             for (int i = 0; i < 3; i++)
             {
                 hands[i] = Cards.Sorted(deck.GetRange(i * 17, 17));
@@ -151,7 +152,7 @@ namespace GameServer
             Msg("@F0" + TaskTexts[task] + "," + TaskRewards[task]);
             string ids = string.Join(",", hands[0]);
             Msg("F" + ids + ";" + ids);
-            firstBidder = rnd.Next(3);
+            firstBidder = GameService.FirstBidder >= 0 ? GameService.FirstBidder : rnd.Next(3);
             Msg("@I" + firstBidder);
             Phase = Bid;
             AskBid(firstBidder);
@@ -517,8 +518,6 @@ namespace GameServer
             Msg("@D" + landlord + ";" + cur + ";" + Phase + ";" + maxBid + ";" + multiple + ";" + dipai + ";" + string.Join(";", seats)
                 + ";" + firstLeader + ";" + kickSeat + ";" + counterSeat);
             SendHand(true);
-            if (Auto)
-                Msg("T1");
             int seconds = SecondsLeft();
             if (Phase == Bid)
             {
@@ -538,6 +537,8 @@ namespace GameServer
             {
                 Msg(PlayPrompt(cur, seconds));
             }
+            if (Auto)
+                Msg("T1");
         }
     }
 }

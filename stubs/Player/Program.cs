@@ -49,6 +49,8 @@ namespace Player
                     }
                 }
             }
+            // The scene unloads as the player's does when it quits (OnDisable closes the game's connection).
+            UnityEngine.Host.Reset();
             return 0;
         }
     }

@@ -29,6 +29,8 @@ namespace Player
         double lastFrame;
         float frameStep = 1f / 30f;
         GameObject button;   // the button of the last call, dropped after its frames
+        static readonly HashSet<GameObject> marks = new HashSet<GameObject>();   // objects that look prints as "shown"
+        static readonly Dictionary<GameObject, float> parked = new Dictionary<GameObject, float>();   // objects out of view at a rest height
 
         public Runner(PlayerSettings settings, TextWriter output)
         {
@@ -61,8 +63,11 @@ namespace Player
             GameSdkConfig.LoginSvr_Port = settings.ServerPort;
             GameSdkConfig.BaseHome_Url = settings.WebUrl.EndsWith("/") ? settings.WebUrl : settings.WebUrl + "/";
 
+            marks.Clear();
+            parked.Clear();
             Host.BeginScene();
             Login login = null;
+            Reg reg = null;
             foreach (Type script in SceneScripts)
             {
                 GameObject go = new GameObject(script.Name);
@@ -70,6 +75,10 @@ namespace Player
                 if (script == typeof(Login))
                 {
                     login = (Login)c;
+                }
+                else if (script == typeof(Reg))
+                {
+                    reg = (Reg)c;
                 }
                 if (script == typeof(Phonebattery))
                 {
@@ -83,7 +92,14 @@ namespace Player
             // The one link the login job needs: the inputs that Login's code reaches by path.
             login.InputUNames = login.transform.Find("Panel/InputUName").GetComponent<UIInput>();
             login.InputPwds = login.transform.Find("Panel/InputPwd").GetComponent<UIInput>();
+            // The register panel is Reg's own object (as the login panel is Login's), so its fields hide with it.
+            reg.panelObj_Reg = reg.gameObject;
             Host.EndScene();
+            LinkTable();
+            // The recharge card's number and password are inputs; UIGameTools reads them through their labels.
+            Transform card = UIGameTools.getInstance().RechangePanel.Find("dapai8");
+            card.Find("Input_CardNum").gameObject.AddComponent<UIInput>();
+            card.Find("Input_CardPsw").gameObject.AddComponent<UIInput>();
 
             if (Application.targetFrameRate > 0)
             {
@@ -92,6 +108,64 @@ namespace Player
             clock = Stopwatch.StartNew();
             lastFrame = 0;
             Frame();
+        }
+
+        // The table's links: each button row is a hidden panel holding its buttons (bid 0-3 in z_jiaofen[4], kick and
+        // counter-kick 0-1 in [2], play 0-2 in gChuPai[3]), "can't beat" is a hidden button, and the bomb animation's
+        // object, which PokerManager reaches both as mBomb and by the name "bomb", is one object.
+        static void LinkTable()
+        {
+            GameManage game = GameManage.getInstance();
+            LinkPanel(game.z_jiaofen, 4, true);
+            LinkPanel(game.gChuaiDizhu, 2, true);
+            LinkPanel(game.gFanChuaiDizhu, 2, true);
+            LinkPanel(game.gChuPai, 3, true);
+            game.btnYaobuqi.AddComponent<BoxCollider>();
+            game.btnYaobuqi.SetActive(false);
+            PokerManager poker = PokerManager.getIntence();
+            poker.mBomb.name = "bomb";
+            // The result panel holds the three seats' score labels.
+            GameText text = GameText.getIntance();
+            LinkPanel(text.playerScore, 3);
+            // The table's marks (images the code only shows and hides), hidden until shown: ready, pass,
+            // the bid/kick words of each seat, the kick and counter-kick icons, the "waiting for a kick" texts.
+            UIManage ui = UIManage.getInstance();
+            AddMarks(ui.z_uiReady, 3);
+            AddMarks(ui.z_uiGuopai, 3);
+            AddMarks(poker.mTextBujiao, 3);
+            AddMarks(poker.mTextChuai, 3);
+            AddMarks(poker.mTextMeishi, 3);
+            AddMarks(poker.chuai_fanchuai_icon, 6);
+            AddMarks(text.waitChuaiOrFanChuai, 2);
+            // The auto-play panel (its cancel button) rests out of view at y -250 and slides up to 120 while auto-play is on.
+            parked[poker.gModleDia[0]] = -250f;
+            poker.gModleDia[0].transform.localPosition = new Vector3(0f, -250f, 0f);
+            poker.gModleDia[0].AddComponent<BoxCollider>();
+            // The jackpot line holds the two labels its code finds by name among its children.
+            poker.mRenwuObj[2].transform.Find("renwu").GetComponent<UILabel>();
+            poker.mRenwuObj[2].transform.Find("num").GetComponent<UILabel>();
+        }
+
+        static void AddMarks(GameObject[] row, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                marks.Add(row[i]);
+                row[i].SetActive(false);
+            }
+        }
+
+        static void LinkPanel(GameObject[] row, int panel, bool buttons = false)
+        {
+            for (int i = 0; i < panel; i++)
+            {
+                row[i].transform.parent = row[panel].transform;
+                if (buttons)
+                {
+                    row[i].AddComponent<BoxCollider>();
+                }
+            }
+            row[panel].SetActive(false);
         }
 
         void Frame()
@@ -132,7 +206,7 @@ namespace Player
                 switch (words[0])
                 {
                     case "look":
-                        Look(words.Length > 1 ? words[1] : null);
+                        Look(words.Length > 1 ? words[1].TrimEnd('/') : null);
                         break;
                     case "type":
                         TypeText(words.Length > 1 ? words[1] : null, RestAfter(line, 2));
@@ -162,8 +236,9 @@ namespace Player
                 {
                     e = e.InnerException;
                 }
-                output.WriteLine(e.GetType().Name + ": " + e.Message);
-                output.WriteLine(e.StackTrace);
+                // As the engine logs a script's exception: type, message and where it was thrown.
+                string at = (e.StackTrace ?? string.Empty).Trim().Split('\n')[0].Trim();
+                output.WriteLine("Exception: " + e.GetType().FullName + ": " + e.Message + " (" + at + ")");
             }
             RunFrames(frames);
             if (button != null)
@@ -297,10 +372,11 @@ namespace Player
             }
         }
 
-        // The object and its children, depth first; inactive ones are skipped with all below them.
+        // The object and its children, depth first; inactive ones, and parked ones at rest, are skipped with all below them.
         void LookAt(GameObject go, string path, string under)
         {
-            if (!go.activeSelf)
+            float rest;
+            if (!go.activeSelf || (parked.TryGetValue(go, out rest) && go.transform.localPosition.y == rest))
             {
                 return;
             }
@@ -355,6 +431,22 @@ namespace Player
                 {
                     values.Add("button");
                     break;
+                }
+            }
+            if (marks.Contains(go))
+            {
+                values.Add("shown");
+            }
+            // A touch target of the game's scripts (an OnClick receiver, as a card in hand) moved up from its row.
+            if (go.transform.localPosition.y > 0)
+            {
+                foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+                {
+                    if (script.GetType().Assembly == typeof(GameManage).Assembly && FindHandler(script.GetType(), "OnClick") != null)
+                    {
+                        values.Add("raised");
+                        break;
+                    }
                 }
             }
             return string.Join(", ", values);
