@@ -204,6 +204,7 @@ public class Reg : MonoBehaviour {
                 // plain.
                 sb.Append(pwdmd5).Append((char)2);
                 sb.Append(opt).Append((char)2).Append(macinfo).Append((char)2).Append(GameSdkConfig.Phone_Info);
+                GameManage.GameState = GameManage.GameStateType.Reg_ing;
                 GameManage.InitHhmjGameClient(-1);
                 GameManage.m_GameClient.startUserReg(username, sb.ToString(), GameSdkConfig.LoginSvr_Ip, GameSdkConfig.LoginSvr_Port);
                 // Saved for prefilling the login screen after a success reply.
@@ -212,7 +213,6 @@ public class Reg : MonoBehaviour {
                 // Disabling the button also blocks the Return-key path, preventing duplicate
                 // submissions until a reply arrives.
                 SetBtn_RegVisable(false, true, "正在提交注册信息，请稍等...");
-                GameManage.GameState = GameManage.GameStateType.Reg_ing;
             }
 
         }

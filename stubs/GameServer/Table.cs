@@ -507,7 +507,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>What a returning player gets after ROOMOK … 1: the seats, the @D snapshot, the hand and the current prompt.</summary>
+        /// <summary>What a returning player gets after ROOMOK … 1: the seats, the @D snapshot, the hand's task, the hand and the current prompt.</summary>
         public void Resume()
         {
             Owner.Send("TABLE", Number.ToString());
@@ -517,6 +517,7 @@ namespace GameServer
             var seats = onTable.Select(t => t ?? "-2");
             Msg("@D" + landlord + ";" + cur + ";" + Phase + ";" + maxBid + ";" + multiple + ";" + dipai + ";" + string.Join(";", seats)
                 + ";" + firstLeader + ";" + kickSeat + ";" + counterSeat);
+            Msg("@F0" + TaskTexts[task] + "," + TaskRewards[task]);
             SendHand(true);
             int seconds = SecondsLeft();
             if (Phase == Bid)

@@ -184,15 +184,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_RegisterTakenNameShowsTheServersError()
+        public void J3_NameTakenBeforeSubmitShowsTheServersError()
         {
-            TestScene.AddUser("j3other", "secret1");
             using (TestScene scene = new TestScene())
             {
                 scene.Run("call Login.Reg_OnClick");
+                scene.Run("type Reg/input_userid j3late");
                 scene.Run("type Reg/input_pwd secret33");
+                Assert.Contains("Reg/sprite_tip0 = sprite \"right\"", scene.LookFor("Reg", "Reg/sprite_tip0 = sprite \"right\""));
+                TestScene.AddUser("j3late", "other12");   // someone else takes the free name meanwhile
                 scene.Run("type Reg/input_pwd2 secret33");
-                scene.Run("type Reg/input_userid j3other");
                 scene.Run("call Reg.OnClick_Reg");
                 Assert.Contains("Reg/lable_Tips2 = label \"该用户名已被注册，请换一个\"", scene.LookFor("Reg", "该用户名已被注册"));
             }

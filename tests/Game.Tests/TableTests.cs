@@ -47,12 +47,14 @@ namespace Game.Tests
         }
 
         // Deck A: the player holds the four 3s, the pairs 4-9 and the 10 of spades; the bottom gives the pairs of 10 and J.
-        static readonly int[][] PlaysA = Enumerable.Range(4, 8).Select(f => new[] { Card(0, f), Card(1, f) }).ToArray();
+        // The player leads them as the landlord: the run of pairs, the bomb, the 10s, the Js.
         static readonly int[] Bomb = { Card(0, 3), Card(1, 3), Card(2, 3), Card(3, 3) };
+        static readonly int[] PairRun = Enumerable.Range(4, 6).SelectMany(f => new[] { Card(0, f), Card(1, f) }).ToArray();
+        static readonly int[] Tens = { Card(0, 10), Card(1, 10) }, Jacks = { Card(0, 11), Card(1, 11) };
 
         static List<int> DeckA()
         {
-            List<int> mine = Bomb.Concat(PlaysA.Take(6).SelectMany(p => p)).Concat(new[] { Card(0, 10) }).ToList();
+            List<int> mine = Bomb.Concat(PairRun).Concat(new[] { Card(0, 10) }).ToList();
             return Deck(mine, new int[0], new[] { Card(1, 10), Card(0, 11), Card(1, 11) });
         }
 
@@ -131,7 +133,7 @@ namespace Game.Tests
         {
             BecomeLandlord(scene, "callThree");
             int left = 20;
-            foreach (int[] play in PlaysA.Take(6).Concat(new[] { Bomb }).Concat(PlaysA.Skip(6)))
+            foreach (int[] play in new[] { PairRun, Bomb, Tens, Jacks })
             {
                 left = Lead(scene, left, play);
             }
@@ -169,7 +171,7 @@ namespace Game.Tests
                 }
                 Assert.Matches("GameClock/gObj0/num = label \"1[0-5]\"", look);
                 WaitHand(scene, 17);
-                Assert.Contains("PokerManager/gPokerDipai0 = sprite \"55\"", look);
+                Assert.Contains("PokerManager/gPokerDipai0 = sprite \"55\"", scene.Run("look PokerManager"));
                 scene.Run("call GameManage.jiaoDizhuCallBack callone");
                 Assert.Contains("PokerManager/mTextJiaofen0 = sprite \"ddz-627\"", scene.Run("look PokerManager"));
                 Assert.DoesNotContain("z_jiaofen", scene.Run("look GameManage"));
@@ -305,17 +307,13 @@ namespace Game.Tests
             using (TestScene scene = Sit("j11user"))
             {
                 BecomeLandlord(scene, "callTwo");
-                int left = 20;
-                foreach (int[] play in PlaysA.Take(6))
-                {
-                    left = Lead(scene, left, play);
-                }
+                int left = Lead(scene, 20, PairRun);
                 left = Lead(scene, left, Bomb);
                 Assert.Contains("sound: Sound/bomb", scene.Output);
                 Assert.Contains("mTextDifenAndBeishu1 = label \"8\"", scene.Run("look PokerManager"));
-                left = Lead(scene, left, PlaysA[6]);
+                left = Lead(scene, left, Tens);
                 Assert.Contains("label \"就剩2张了\"", scene.Run("look UIManage"));
-                Lead(scene, left, PlaysA[7]);
+                Lead(scene, left, Jacks);
                 // spring: 10 stake x bid 2 x 4 (two kicks) x 2 (bomb) x 2 (spring); the landlord takes it twice
                 string look = scene.LookFor("", "GameText/playerScore3", 10);
                 Assert.Contains("GameText/playerScore3/playerScore0 = label \"+640\"", look);

@@ -83,6 +83,7 @@ namespace Game.Tests
             GameManage.DisconnectionType = -1;
             GameManage.MssageBoxActType = -1;
             GameManage.login_timeout_type = 0;
+            PokerManager.isCanClicktuoguan = false;
             UIManage.ShowMsg_Type = 0;
             UIManage.last_reconmsg_time = 0;
             writer = TextWriter.Synchronized(new StringWriter(text));
