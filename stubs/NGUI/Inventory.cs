@@ -54,18 +54,11 @@ public class InvGameItem
     public Quality quality = Quality.Plain;
     public int itemLevel = 1;
 
-    int mBaseItemID;
     InvBaseItem mBaseItem;
 
     public InvGameItem(int id, InvBaseItem baseItem)
     {
-        mBaseItemID = id;
         mBaseItem = baseItem;
-    }
-
-    public int baseItemID
-    {
-        get { return mBaseItemID; }
     }
 
     public InvBaseItem baseItem

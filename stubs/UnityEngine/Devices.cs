@@ -13,34 +13,22 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
     }
 
     public class Camera : Behaviour
     {
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public Color backgroundColor;
-        public bool orthographic;
         public float orthographicSize = 5f;
-        public float depth;
-        public int cullingMask = -1;
         public Shader replacementShader;
 
         /// <summary>The camera now drawing: nothing is drawn here, so none.</summary>
         public static Camera current
         {
             get { return null; }
-        }
-
-        public static Camera main
-        {
-            get { return (Camera)FindObjectOfType(typeof(Camera)); }
         }
 
         public void SetReplacementShader(Shader shader, string replacementTag)
@@ -54,7 +42,6 @@ namespace UnityEngine
         public string name;
         public float speed = 1f;
         public float time;
-        public float length;
         public bool enabled;
         public WrapMode wrapMode = WrapMode.Default;
     }
@@ -65,7 +52,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public WrapMode wrapMode = WrapMode.Default;
-        public bool playAutomatically = true;
 
         public AnimationState this[string name]
         {
@@ -148,11 +134,6 @@ namespace UnityEngine
     {
         private bool playing;
 
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public void Play()
         {
             playing = true;
@@ -189,7 +170,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool mute;
-        public float volume = 1f;
 
         public bool isPlaying
         {
@@ -202,14 +182,6 @@ namespace UnityEngine
             if (clip != null && !mute)
             {
                 Debug.Write("sound: " + clip.name);
-            }
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            if (oneShot != null && !mute)
-            {
-                Debug.Write("sound: " + oneShot.name);
             }
         }
 
@@ -233,11 +205,6 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args)
         {
             return (T)Convert.ChangeType(Answer(methodName), typeof(T));
-        }
-
-        public void Call(string methodName, params object[] args)
-        {
-            Answer(methodName);
         }
 
         public T GetStatic<T>(string fieldName)
@@ -291,11 +258,6 @@ namespace UnityEngine
             fields.Append(WebUtility.UrlEncode(fieldName)).Append('=').Append(WebUtility.UrlEncode(value));
         }
 
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
         public byte[] data
         {
             get { return Encoding.UTF8.GetBytes(fields.ToString()); }
@@ -314,7 +276,7 @@ namespace UnityEngine
 
     /// <summary>A real HTTP request (GET, or POST of a form) running in the background; yield it in a coroutine,
     /// then read text or error.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         private static readonly HttpClient client = new HttpClient();
         private volatile bool done;
@@ -365,11 +327,6 @@ namespace UnityEngine
             get { return done; }
         }
 
-        public float progress
-        {
-            get { return done ? 1f : 0f; }
-        }
-
         public string error
         {
             get { return done ? failure : null; }
@@ -383,10 +340,6 @@ namespace UnityEngine
         public string text
         {
             get { return Encoding.UTF8.GetString(bytes); }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -152,12 +152,6 @@ namespace UnityEngine
             keysDown.Clear();
         }
 
-        /// <summary>Sends OnApplicationPause(paused) to every script, as when the app goes to or comes back from the background.</summary>
-        public static void Pause(bool paused)
-        {
-            SendToAll("OnApplicationPause", paused);
-        }
-
         internal static void SendToAll(string message, object value)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
@@ -177,19 +171,6 @@ namespace UnityEngine
         public static IEnumerable<GameObject> AllObjects
         {
             get { return objects.FindAll(go => !go.destroyed); }
-        }
-
-        /// <summary>Like GameObject.Find, without making what is missing; null when absent.</summary>
-        public static GameObject Find(string path)
-        {
-            string[] steps = path.TrimStart('/').Split('/');
-            GameObject go = FindByName(steps[0]);
-            for (int i = 1; i < steps.Length && go != null; i++)
-            {
-                Transform t = go.transform.FindDirect(steps[i]);
-                go = t == null ? null : t.gameObject;
-            }
-            return go;
         }
 
         internal static GameObject FindOrMake(string path)

@@ -70,16 +70,6 @@ namespace UnityEngine
             Host.Destroy(obj, 0f);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            Host.Destroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Host.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
         }
@@ -94,11 +84,6 @@ namespace UnityEngine
             return Host.Instantiate(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Host.Instantiate(original, null, null);
-        }
-
         public static Object FindObjectOfType(Type type)
         {
             foreach (Component c in Host.AllComponents())
@@ -109,29 +94,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> found = new List<Object>();
-            foreach (Component c in Host.AllComponents())
-            {
-                if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy)
-                {
-                    found.Add(c);
-                }
-            }
-            return found.ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         }
     }
 
@@ -154,10 +116,6 @@ namespace UnityEngine
         /// <summary>A blank object made by the placeholder rules (it stands for a part of the unwritten scene).</summary>
         public bool isPlaceholder { get; set; }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -178,11 +136,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return trans; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -234,16 +187,6 @@ namespace UnityEngine
             get { return GetComponent<Animation>(); }
         }
 
-        public Camera camera
-        {
-            get { return GetComponent<Camera>(); }
-        }
-
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -274,18 +217,6 @@ namespace UnityEngine
                 if (blank != null)
                 {
                     return AddComponent(blank);
-                }
-            }
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (c.GetType().Name == type && !c.destroyed)
-                {
-                    return c;
                 }
             }
             return null;
@@ -380,15 +311,6 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            for (int i = 0; i < trans.childCount; i++)
-            {
-                trans.GetChild(i).gameObject.BroadcastMessage(methodName, value, options);
-            }
-        }
-
         public static GameObject Find(string name)
         {
             return Host.FindOrMake(name);
@@ -431,29 +353,9 @@ namespace UnityEngine
             get { return owner.animation; }
         }
 
-        public Camera camera
-        {
-            get { return owner.camera; }
-        }
-
-        public AudioSource audio
-        {
-            get { return owner.audio; }
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public Component GetComponent(string type)
-        {
-            return owner.GetComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -471,29 +373,9 @@ namespace UnityEngine
             return owner.GetComponentsInChildren<T>();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return owner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            owner.SendMessage(methodName);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             owner.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            owner.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            owner.BroadcastMessage(methodName, value, options);
         }
     }
 
@@ -534,8 +416,6 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public bool useGUILayout = true;
-
         public void Invoke(string methodName, float time)
         {
             Host.AddInvoke(this, methodName, time, -1f);
@@ -544,11 +424,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Host.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Host.CancelInvoke(this, null);
         }
 
         public void CancelInvoke(string methodName)
@@ -561,11 +436,6 @@ namespace UnityEngine
             return Host.IsInvoking(this, null);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return Host.IsInvoking(this, methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Host.StartCoroutine(this, routine, null);
@@ -574,36 +444,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine_Auto(IEnumerator routine)
         {
             return Host.StartCoroutine(this, routine, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator routine = Host.CallMethod(this, methodName, value) as IEnumerator;
-            if (routine == null)
-            {
-                return null;
-            }
-            return Host.StartCoroutine(this, routine, methodName);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Host.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this, null);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

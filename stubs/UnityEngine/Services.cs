@@ -12,17 +12,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float timeScale = 1f;
-
-        public static int frameCount
-        {
-            get { return Host.frameCount; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)Host.clock.Elapsed.TotalSeconds; }
-        }
     }
 
     public enum KeyCode
@@ -169,11 +158,6 @@ namespace UnityEngine
         {
             Write("Error: " + message);
         }
-
-        public static void LogException(Exception exception)
-        {
-            Host.LogException(exception);
-        }
     }
 
     /// <summary>Kept in Host.PrefsFile, one "type TAB key TAB value" line a key (tabs, newlines and backslashes escaped).</summary>
@@ -279,20 +263,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-            {
-                Save();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, value);
@@ -303,11 +273,6 @@ namespace UnityEngine
             return Get(key, string.Empty);
         }
 
-        public static string GetString(string key, string defaultValue)
-        {
-            return Get(key, defaultValue);
-        }
-
         public static void SetInt(string key, int value)
         {
             Set(key, value);
@@ -316,26 +281,6 @@ namespace UnityEngine
         public static int GetInt(string key)
         {
             return Get(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            return Get(key, defaultValue);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value);
-        }
-
-        public static float GetFloat(string key)
-        {
-            return Get(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Get(key, defaultValue);
         }
     }
 
@@ -353,28 +298,14 @@ namespace UnityEngine
         {
             get { return Encoding.UTF8.GetString(data); }
         }
-
-        public byte[] bytes
-        {
-            get { return data; }
-        }
     }
 
     public class Texture : Object
     {
-        public int width;
-        public int height;
     }
 
     public class Shader : Object
     {
-        /// <summary>The shader of that name (shaders only hold their name here).</summary>
-        public static Shader Find(string name)
-        {
-            Shader s = new Shader();
-            s.name = name;
-            return s;
-        }
     }
 
     /// <summary>Assets under Host.ResourcesPath: a .txt file is a TextAsset, an empty .prefab file a blank prefab
@@ -391,11 +322,6 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             return Load(path, typeof(Object));
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
         }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -446,10 +372,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static void UnloadUnusedAssets()
-        {
-        }
     }
 
     public static class LayerMask
@@ -473,11 +395,6 @@ namespace UnityEngine
                 }
                 return i;
             }
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < names.Count ? names[layer] : string.Empty;
         }
     }
 
@@ -519,11 +436,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
@@ -534,12 +446,6 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
         }
     }
 

@@ -1,11 +1,10 @@
 // Plain stand-in of the Unity engine: Transform (the object tree and its local/world placement).
 // Find/FindChild make a missing name as a blank placeholder child (the scene is not written).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -18,11 +17,6 @@ namespace UnityEngine
         {
             get { return parentTransform; }
             set { SetParent(value, true); }
-        }
-
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
         }
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -62,11 +56,6 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
-        public Transform root
-        {
-            get { return parentTransform == null ? this : parentTransform.root; }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -80,31 +69,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform t in children.ToArray())
-            {
-                t.SetParent(null, true);
-            }
         }
 
         /// <summary>The child at the path (names split by '/'); a missing step is made as a blank placeholder.</summary>
@@ -167,12 +131,6 @@ namespace UnityEngine
         public Vector3 lossyScale
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 localEulerAngles
