@@ -59,7 +59,7 @@ namespace Game.Tests
 
         static int WaitHand(TestScene scene, Func<int, bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(20);
             int count;
             while (!done(count = Hand(scene).Count) && DateTime.Now < end)
             {

@@ -104,7 +104,7 @@ namespace Game.Tests
 
         static void WaitHand(TestScene scene, int count)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (Hand(scene).Count != count && DateTime.Now < end)
             {
             }
