@@ -12,7 +12,6 @@ namespace Game.Tests
 {
     public class TableEventTests : IDisposable
     {
-        static readonly Regex HandCard = new Regex(@"^GamePokers/(CardBtn\(Clone\)(\[\d+\])?)/uSprit = sprite ""(\d+)""", RegexOptions.Multiline);
         // A landlord's hand that wins in four leads: the spade straight 3-A, the pair of 3s, the bomb of 2s, the rocket.
         static readonly int[] Straight = { 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 1 };
         static readonly int[] Pair = { 16, 29 }, Bomb = { 2, 15, 28, 41 }, Rocket = { 53, 54 };
@@ -51,17 +50,11 @@ namespace Game.Tests
             return scene;
         }
 
-        static Dictionary<int, string> Hand(TestScene scene)
-        {
-            return HandCard.Matches(scene.Run("look GamePokers")).Cast<Match>()
-                .ToDictionary(m => int.Parse(m.Groups[3].Value), m => "GamePokers/" + m.Groups[1].Value);
-        }
-
         static int WaitHand(TestScene scene, Func<int, bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
             int count;
-            while (!done(count = Hand(scene).Count) && DateTime.Now < end)
+            while (!done(count = scene.Hand().Count) && DateTime.Now < end)
             {
             }
             return count;
@@ -90,8 +83,8 @@ namespace Game.Tests
         static void Lead(TestScene scene, int[] ids)
         {
             scene.LookFor("GameManage", "gChuPai3/gChuPai1 = button", 10);
-            int left = Hand(scene).Count;
-            Dictionary<int, string> hand = Hand(scene);
+            int left = scene.Hand().Count;
+            Dictionary<int, string> hand = scene.Hand();
             foreach (int id in ids)
             {
                 scene.Run("click " + hand[id]);

@@ -11,7 +11,6 @@ namespace Game.Tests
 {
     public class TableTests : IDisposable
     {
-        static readonly Regex HandCard = new Regex(@"^GamePokers/(CardBtn\(Clone\)(\[\d+\])?)/uSprit = sprite ""(\d+)""", RegexOptions.Multiline);
         const string Bid = "call GameManage.jiaoDizhuCallBack ", Play = "call GameManage.chupaiCallBack ";
         readonly int botMs, queueMs, bidSeconds;
 
@@ -95,25 +94,18 @@ namespace Game.Tests
             }
         }
 
-        // The cards in hand: id to path.
-        static Dictionary<int, string> Hand(TestScene scene)
-        {
-            return HandCard.Matches(scene.Run("look GamePokers")).Cast<Match>()
-                .ToDictionary(m => int.Parse(m.Groups[3].Value), m => "GamePokers/" + m.Groups[1].Value);
-        }
-
         static void WaitHand(TestScene scene, int count)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
-            while (Hand(scene).Count != count && DateTime.Now < end)
+            while (scene.Hand().Count != count && DateTime.Now < end)
             {
             }
-            Assert.Equal(count, Hand(scene).Count);
+            Assert.Equal(count, scene.Hand().Count);
         }
 
         static void Click(TestScene scene, params int[] ids)
         {
-            Dictionary<int, string> hand = Hand(scene);
+            Dictionary<int, string> hand = scene.Hand();
             foreach (int id in ids)
             {
                 scene.Run("click " + hand[id]);
@@ -242,7 +234,7 @@ namespace Game.Tests
                 // seat 1 beats the 9 with a J: a clicked card rises; the hint raises the Q instead, which is played
                 At(scene, "gChuPai3/gChuPai0 = button");
                 Click(scene, Three);
-                Dictionary<int, string> hand = Hand(scene);
+                Dictionary<int, string> hand = scene.Hand();
                 Assert.Contains(hand[Three] + " = raised", scene.Run("look GamePokers"));
                 scene.Run(Play + "tishi");
                 Assert.Single(Regex.Matches(At(scene, hand[Queen] + " = raised"), "raised"));
@@ -267,7 +259,7 @@ namespace Game.Tests
                 Click(scene, Three);   // a 3 does not beat seat 2's 9
                 scene.Run(Play + "chupai");
                 At(scene, "UIMsgBox/lable = label \"您出的牌不符合规则\"", "call UIMsgBox.OnClickQuery");
-                Assert.Equal(17, Hand(scene).Count);
+                Assert.Equal(17, scene.Hand().Count);
                 Assert.Contains("gChuPai3/gChuPai0 = button", scene.Run("look GameManage"));
                 scene.Run(Play + "buchu");
                 Assert.Contains("z_uiGuopai0 = shown", scene.Run("look UIManage"));

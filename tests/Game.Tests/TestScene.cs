@@ -4,8 +4,11 @@
 extern alias PlayerApp;
 
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using GameServer;
 using PlayerApp::Player;
 
@@ -117,6 +120,15 @@ namespace Game.Tests
             }
             while (!seen.Contains(expected) && DateTime.Now < end);
             return seen;
+        }
+
+        static readonly Regex HandCard = new Regex(@"^GamePokers/(CardBtn\(Clone\)(\[\d+\])?)/uSprit = sprite ""(\d+)""", RegexOptions.Multiline);
+
+        /// <summary>The cards in hand: id to path.</summary>
+        public Dictionary<int, string> Hand()
+        {
+            return HandCard.Matches(Run("look GamePokers")).Cast<Match>()
+                .ToDictionary(m => int.Parse(m.Groups[3].Value), m => "GamePokers/" + m.Groups[1].Value);
         }
 
         /// <summary>Everything printed since the scene loaded.</summary>
