@@ -330,8 +330,9 @@ namespace PeldaVio.Comm
                     failed = false;
                     break;
                 }
-                // In the room, or the server's refusal was passed on: no more tries.
-                if (tryReLogin(serial) != -1)
+                // In the room, the server's refusal was passed on, or a logout or new login stopped
+                // this reconnect during its try: no more tries, and nothing to report.
+                if (tryReLogin(serial) != -1 || serial != relogin_serial)
                 {
                     failed = false;
                     break;
