@@ -22,6 +22,8 @@ public class ErrorDialog : MonoBehaviour {
 			sou.GetComponent<UISprite>().MakePixelPerfect();
 		}
 		//修改站立tips位置
+		if (op.GetComponent<TweenPosition>() != null)
+			Destroy(op.GetComponent<TweenPosition>());
 		TweenPosition tween = op.AddComponent<TweenPosition>();
 		tween.from = op.transform.localPosition;
 		tween.to = new Vector3(0, -282.51f, 0);

@@ -60,8 +60,8 @@ public class GameClock : MonoBehaviour {
 			passTime += Time.deltaTime;
 			if( passTime > expTime + 1 )
 			{
-				DaojishiOver();
 				bStart = false;
+				DaojishiOver();
 			}
 		}
 	}

@@ -590,7 +590,7 @@ public class GameManage : MonoBehaviour {
             setpangxieAndBisaijuanParticalShowOrNot(false);
             return;
         }
-        setpangxieAndBisaijuanParticalShowOrNot(false);
+        setpangxieAndBisaijuanParticalShowOrNot(true);
     }
     static internal void LoginToGameRoom(int rid)
     {
@@ -1004,6 +1004,8 @@ public class GameManage : MonoBehaviour {
             DebugMsg("踹地主");
             m_GameClient.sendDataToGameClient("I11");
             setChuaiButtonShow(false);
+            if (GameClock.getIntence().NTime != 0)
+                GameClock.getIntence().CancerTime();
         }
         else if (str.Equals("buchuai"))
         {

@@ -353,8 +353,8 @@ public class GameNpc: MonoBehaviour
         ta.from = new Vector3(1.5f, 1.5f, 1.5f);
         ta.to = new Vector3(1f, 1f, 1f);
         ta.duration = 0.25f;
-        // Waits 0.2 s, shorter than the 0.25 s shrink, before the tweens are destroyed.
-        yield return new WaitForSeconds(0.2f);
+        // Waits out the 0.25 s shrink before the tweens are destroyed.
+        yield return new WaitForSeconds(0.25f);
         setheadForLast(npos);
     }
 

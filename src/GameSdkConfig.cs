@@ -115,7 +115,7 @@ public class GameSdkConfig
     }
     public static void SavePlayerInfo(string game_id, string username, int myuserid, string pwd, int rm_pwd)
     {
-        my_md5psw = ZXBase.getMD5String(pwd);
+        my_md5psw = pwd;// pwd is the password's MD5: the plain password is never saved
         my_userid = myuserid.ToString();
         my_username = username;
 

@@ -203,6 +203,12 @@ public class Login : MonoBehaviour {
         {
             string deviceId = GetDiviceId();
             login_error.text = notifymsg;
+            // A saved password is its MD5 (32 characters, more than Validate lets a user type), so
+            // only a typed one is hashed; the MD5 is what is sent and saved.
+            if (PassWord.Length != 32)
+            {
+                PassWord = ZXBase.getMD5String(PassWord);
+            }
             // Disabled before the login starts so a second click cannot start another. Only
             // SetLoginVisible(true) re-enables it.
             LoginBtnEnable(false);
@@ -425,8 +431,9 @@ public class Login : MonoBehaviour {
     /// <param name="myuserid"></param>
     public void SavePassWord(int myuserid)
     {
-        // The flag 1 or 0 saved here is the isre value read back in getinfo. When the password is
-        // not kept, an empty one is stored and the field is cleared.
+        // The flag 1 or 0 saved here is the isre value read back in getinfo. PassWord is the MD5 by
+        // now, so that is what is kept. When the password is not kept, an empty one is stored and
+        // the field is cleared.
         if (SavePW.value==true)
         {
             GameSdkConfig.SavePlayerInfo(PeldaVio.Comm.GlobalVar.GAME_ID, uName, myuserid, PassWord, 1);
@@ -435,7 +442,7 @@ public class Login : MonoBehaviour {
         {
             InputPwds.value = string.Empty;
             GameSdkConfig.SavePlayerInfo(PeldaVio.Comm.GlobalVar.GAME_ID, uName, myuserid, string.Empty, 0);
-            GameSdkConfig.my_md5psw = ZXBase.getMD5String(PassWord);
+            GameSdkConfig.my_md5psw = PassWord;
         }
     }
     #region 游戏类型选择

@@ -22,12 +22,14 @@ public class Player {
 
    
 	/// <summary>
-	/// The nick is emptied through its property so the seat label is refreshed. State 10 is the
+	/// The nick and origin are emptied through their properties so the seat labels are refreshed,
+	/// and the level is forgotten so the next player's is shown. State 10 is the
 	/// cleared-seat value, and SetPlayerInfo(0,0,0) resets the values shown.
 	/// </summary>
 	public void ClearPleyerInfo() {
 		Nick = string.Empty;
-		hailFrom = null;
+		HailFrom = null;
+		level = -1;
 		State = 10;
 		UIManage.HideLevel(m_Siteid);
 		SetPlayerInfo(0, 0, 0);

@@ -147,7 +147,7 @@ public class PokerManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the glow once its alpha falls below 0.1; otherwise shineOver stops polling and hides
+    /// Hides the glow once its alpha falls below 0.1; otherwise polling stops and shineOver hides
     /// it 0.5s later.
     /// </summary>
     void Check()
@@ -160,6 +160,7 @@ public class PokerManager : MonoBehaviour
         }
         else
         {
+            CancelInvoke("Check");
             Invoke("shineOver", 0.5f);
         }
     }
@@ -1180,11 +1181,13 @@ public class PokerManager : MonoBehaviour
                 --i;
             }
         }
+        int nPosi = 0;// 已排好的牌数，新牌插在这里
         for (int i = 0; i < id.Length; ++i)
         {
             int id_ = int.Parse(id[i]);
             // Id 0 is a placeholder for no card.
             if (id_ < 1) continue;//id为0时不发牌
+            nPosi++;
             int isNo = 0;
             for (int j = 0; j < CardList.Count; j++)
             {
@@ -1196,7 +1199,7 @@ public class PokerManager : MonoBehaviour
             }
             if (isNo == 0)
             {
-                CardList.Insert(i, createpoker(id_, false, 0, false));
+                CardList.Insert(nPosi - 1, createpoker(id_, false, 0, false));
             }
         }
         updateCellwidthByPokercount(CardList.Count);
@@ -1219,13 +1222,13 @@ public class PokerManager : MonoBehaviour
             // slide toward the middle.
             if (i <= CardList.Count / 2)//取存储牌列表的中间位置为基准
             {
-                to.from = new Vector3(offsetOfPoker * i - offsetOfPoker * id.Length / 2 + offsetOfPoker / 2 - 10, 0, 0);
+                to.from = new Vector3(offsetOfPoker * i - offsetOfPoker * CardList.Count / 2 + offsetOfPoker / 2 - 10, 0, 0);
             }
             else if (i > CardList.Count / 2)
             {
-                to.from = new Vector3(offsetOfPoker * i - offsetOfPoker * id.Length / 2 + offsetOfPoker / 2 + 10, 0, 0);
+                to.from = new Vector3(offsetOfPoker * i - offsetOfPoker * CardList.Count / 2 + offsetOfPoker / 2 + 10, 0, 0);
             }
-            to.to = new Vector3(offsetOfPoker * i - offsetOfPoker * id.Length/2 + offsetOfPoker / 2, 0, 0);
+            to.to = new Vector3(offsetOfPoker * i - offsetOfPoker * CardList.Count/2 + offsetOfPoker / 2, 0, 0);
             to.duration = 0.3f;
             to.delay = 0.001f;
         }
@@ -1252,18 +1255,20 @@ public class PokerManager : MonoBehaviour
         {
             idss.Add(int.Parse(souce[i]));
         }
+        // Same when every id of tar is found in souce (the lengths are equal).
         for (int i = 0; i < ids.Count; i++)
         {
+            rt = false;
             for (int j = 0; j < idss.Count; j++)
             {
-                if (ids[i] != idss[j])
-                {
-                    rt = false;
-                }
-                else
+                if (ids[i] == idss[j])
                 {
                     rt = true;
                 }
+            }
+            if (!rt)
+            {
+                return false;
             }
         }
         return rt;
@@ -1317,6 +1322,8 @@ public class PokerManager : MonoBehaviour
                 if (CardList[j].NId == now[i])
                 {
                     Destroy(CardList[j].CardProb);
+                    CardList.RemoveAt(j);
+                    break;
                 }
             }
         }
@@ -1325,7 +1332,7 @@ public class PokerManager : MonoBehaviour
         {
             if (CardList.Count > 1)
             {
-                CardList[i].CardProb.transform.localPosition = new Vector3(offsetOfPoker * i - offsetOfPoker * id.Length / 2 + offsetOfPoker / 2 - 3.5f, 0, 0);
+                CardList[i].CardProb.transform.localPosition = new Vector3(offsetOfPoker * i - offsetOfPoker * CardList.Count / 2 + offsetOfPoker / 2 - 3.5f, 0, 0);
             }
             else
             {
@@ -1668,7 +1675,7 @@ public class PokerManager : MonoBehaviour
 
 
         TweenScale tw = hei4[hei4Posi].AddComponent<TweenScale>();
-        tw.from = hei4[0].transform.localScale;
+        tw.from = hei4[hei4Posi].transform.localScale;
         tw.to = new Vector3(0.8f, 0.8f, 0f);
         tw.duration = 0.15f;
 

@@ -53,6 +53,7 @@ public class Reg : MonoBehaviour {
     public void re_register_send(string msg) {
         char ret = msg[0]; switch (ret) {
             case '0': back2Login();//登录界面
+                SetBtn_RegEnable(true);
                 // Uses the name and plain password saved at submit time, since the inputs are
                 // cleared when the panel is hidden.
                 UIManage.instance.LoginPan.afterRegisterOk(pre_reg_info[0], pre_reg_info[1]);

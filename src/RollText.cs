@@ -37,8 +37,9 @@ public class RollText : MonoBehaviour
             if (lable_Roll.transform.localPosition.y != -23)
             {
 
-                // A new tween component is added on every show, so components build up on the
-                // label.
+                // The last slide's tween is removed before a new one is added, so none build up.
+                if (lable_Roll.GetComponent<TweenPosition>() != null)
+                    Destroy(lable_Roll.GetComponent<TweenPosition>());
                 TweenPosition tTween = lable_Roll.gameObject.AddComponent<TweenPosition>();
                 tTween.from = new Vector3(0, 100, 0);
                 tTween.to = new Vector3(0, -23, 0);
@@ -53,7 +54,8 @@ public class RollText : MonoBehaviour
         // 100 is the hidden position above the view.
         if (lable_Roll.transform.localPosition.y != 100)
         {
-
+            if (lable_Roll.GetComponent<TweenPosition>() != null)
+                Destroy(lable_Roll.GetComponent<TweenPosition>());
             TweenPosition tTween = lable_Roll.gameObject.AddComponent<TweenPosition>();
             tTween.from = new Vector3(0, -23, 0);
             tTween.to = new Vector3(0, 100, 0);

@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIMsgBox : MonoBehaviour
 {
     /// <summary>
-    /// Inspector references are copied into static fields in Start so the static ShowMsxBox calls
+    /// Inspector references are copied into static fields in Awake so the static ShowMsxBox calls
     /// can reach the one live box instance.
     /// </summary>
     public UILabel lable;
@@ -21,7 +21,7 @@ public class UIMsgBox : MonoBehaviour
     private static ExeFunction m_CancelFun;
     private static GameObject m_gameobject;
 
-    void Start()
+    void Awake()
     {
         UIMsgBox.static_Lable = lable;
         UIMsgBox.static_btn_Query = btn_Query;
@@ -77,20 +77,19 @@ public class UIMsgBox : MonoBehaviour
     }
 
     /// <summary>
-    /// The callback runs before the box is hidden, so a callback that opens a new box gets hidden
-    /// right away.
+    /// The box is hidden before the callback runs, so a callback that opens a new box shows it.
     /// </summary>
     void OnClickQuery()
     {
+        SetAct(false);
         if (m_QueryFun != null)
             m_QueryFun();
-        SetAct(false);
     }
 
     void OnClickCancel()
     {
+        SetAct(false);
         if (m_CancelFun != null)
             m_CancelFun();
-        SetAct(false);
     }
 }

@@ -39,15 +39,19 @@ namespace Game.Tests
                     scene.LogIn("j1saved", "secret1");
                     Assert.Contains("j1saved", scene.LookFor("GameManage/UserNames", "j1saved"));
                 }
+                Assert.DoesNotContain("secret1", File.ReadAllText(prefs));   // only the password's MD5 is kept
                 using (TestScene scene = new TestScene(s => { s.Platform = "Android"; s.Battery = "75"; s.Wifi = "4"; }, prefs))
                 {
                     string look = scene.Run("look");
                     Assert.Contains("Login/Panel/InputUName = input \"j1saved\"", look);
-                    Assert.Contains("Login/Panel/InputPwd = input \"secret1\"", look);
+                    Assert.Contains("Login/Panel/InputPwd = input \"" + GameServer.AccountStore.Md5("secret1") + "\"", look);
                     Assert.Contains("Login/SavePW = toggle on", look);
                     Assert.Matches(@"UISysTime/Label = label ""\d\d:\d\d""", look);
                     Assert.Contains("Phonebattery = slider 0.75", look);
                     Assert.Contains("PhoneWifi = sprite \"4\"", look);
+                    scene.Run("call Login.Login_OnClick");   // the saved password logs in
+                    Assert.Contains("j1saved", scene.LookFor("GameManage/UserNames", "j1saved"));
+                    scene.Run("call GameManage.BackToLogin");
                     // save password switched off: only the name is kept
                     scene.Run("click Login/SavePW");
                     scene.LogIn("j1plain", "secret2");

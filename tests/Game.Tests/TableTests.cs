@@ -177,6 +177,8 @@ namespace Game.Tests
                 Assert.DoesNotContain("z_jiaofen", scene.Run("look GameManage"));
                 At(scene, "mTextBujiao1 = shown");   // seat 1's word
                 look = At(scene, "GameNpc/head0 = sprite \"ddz-513\"");   // the landlord
+                scene.Run("wait 1");
+                Assert.Equal(1f, GameNpc.getIntance().head[0].transform.localScale.x, 2);   // the portrait shrinks back
                 Assert.DoesNotContain("gPokerDipai0 = sprite \"55\"", look);
                 Assert.Contains("mTextDifenAndBeishu0 = label \"1\"", look);
                 WaitHand(scene, 20);

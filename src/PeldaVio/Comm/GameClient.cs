@@ -103,7 +103,7 @@ namespace PeldaVio.Comm
 
         #region 大厅与房间
         /// <summary>
-        /// Connects to the hall and logs in. The password goes as its MD5. A connection that
+        /// Connects to the hall and logs in. pwd is the password's MD5 (Login hashes it). A connection that
         /// cannot be made reports On_LoginFail(0, "ReConnect").
         /// </summary>
         public void startLoginHall(String uname, String pwd, String ip, int port, String gameid, int devtype, String deviceid, int mobiletype)
@@ -119,7 +119,7 @@ namespace PeldaVio.Comm
                 room_type = -1;
                 svr_ip = ip;
                 svr_port = port;
-                login_fields = uname + SEP + ZXBase.getMD5String(pwd) + SEP + gameid + SEP + devtype + SEP + deviceid + SEP + mobiletype;
+                login_fields = uname + SEP + pwd + SEP + gameid + SEP + devtype + SEP + deviceid + SEP + mobiletype;
             }
             startThread(() => doLoginHall(serial));
         }
