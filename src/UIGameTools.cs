@@ -1077,14 +1077,14 @@ public class UIGameTools : uiControl
     }
     private void flushPangxieAndDou()
     {
-        if (mySafe_value[1]<300)
+        if (mySafe_value[1]<P_TO_DOU_V[0])
         {
             ExchangePanel.FindChild("offset/disableHUandou_0").gameObject.SetActive(true);
             ExchangePanel.FindChild("offset/disableHUandou_1").gameObject.SetActive(true);
-        }else if(mySafe_value[1]>=300 && mySafe_value[1]<800){
+        }else if(mySafe_value[1]>=P_TO_DOU_V[0] && mySafe_value[1]<P_TO_DOU_V[1]){
              ExchangePanel.FindChild("offset/disableHUandou_0").gameObject.SetActive(false);
              ExchangePanel.FindChild("offset/disableHUandou_1").gameObject.SetActive(true);
-        }else if(mySafe_value[1]>=800){
+        }else if(mySafe_value[1]>=P_TO_DOU_V[1]){
             ExchangePanel.FindChild("offset/disableHUandou_0").gameObject.SetActive(false);
             ExchangePanel.FindChild("offset/disableHUandou_1").gameObject.SetActive(false);
         }
