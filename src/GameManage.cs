@@ -182,10 +182,10 @@ public class GameManage : MonoBehaviour {
         // The last listed resolution is taken as the largest. One side is trimmed to match the
         // wanted ratio. For example, 1920x1200 with a 16:9 target has ratio 1.6, which is below
         // 1.78, so the height becomes 1920/1.78 ≈ 1080.
-        int MaxResolution = resoList.Length - 1;
+        int lastIndex = resoList.Length - 1;
         Resolution Mreso = new Resolution();
-        Mreso.width = resoList[MaxResolution].width;
-        Mreso.height = resoList[MaxResolution].height;
+        Mreso.width = resoList[lastIndex].width;
+        Mreso.height = resoList[lastIndex].height;
         float currentPercentage = (float)Mreso.width / Mreso.height;
         if (currentPercentage != WAndHRate)
         {
@@ -258,20 +258,20 @@ public class GameManage : MonoBehaviour {
         player.Nick = nick;
         player.Level = int.Parse(ds[4]);
         player.HailFrom = ds[14];
-        int info0 = int.Parse(ds[10]);
-        int info8 = int.Parse(ds[8]);
+        int pxie = int.Parse(ds[10]);
+        int ticket = int.Parse(ds[8]);
         player.SetHeadImage(int.Parse(ds[2]));
-        int info6 = int.Parse(ds[7]);
+        int money = int.Parse(ds[7]);
         // Our own seat mirrors its values into hall_userinfo slots 0, 6 and 8, so hall screens
         // show the same figures.
         if (site == 0)
         {
-            hall_userinfo[0] = info0;
-            hall_userinfo[6] = info6;
-            hall_userinfo[8] = info8;
+            hall_userinfo[0] = pxie;
+            hall_userinfo[6] = money;
+            hall_userinfo[8] = ticket;
             UIManage.getInstance().SetBeiBao(ds[10], ds[8]);
         }
-        player.SetPlayerInfo(info6, info0, info8);
+        player.SetPlayerInfo(money, pxie, ticket);
         player.LoginState = 2;
         player.Enable = true;
     }
@@ -715,12 +715,12 @@ public class GameManage : MonoBehaviour {
         {
             // Bidding always gets KeepLiveTime (15) seconds. TimeOver then sends a no-bid.
             GameClock.getIntence().startDaojishi(KeepLiveTime, 0, TimeOver);
-            string m;
+            string flags;
             // The first two characters are a header. Each remaining character enables one bid
             // button by index: 0 no-bid, then 1, 2 and 3 points. Index 4 is the panel holding
             // them. For example, "xx1011" gives four buttons with the 1-point button greyed.
-            m = msg.Remove(0, 2);
-            char[] jFen = m.ToCharArray(0, m.Length);
+            flags = msg.Remove(0, 2);
+            char[] jFen = flags.ToCharArray(0, flags.Length);
             z_jiaofen[4].SetActive(true);
             for (int i = 0; i < jFen.Length; i++)
             {
@@ -877,8 +877,8 @@ public class GameManage : MonoBehaviour {
     }
     public void jiaoDizhuCallBack(GameObject go)//jiaofen btn
     {
-        string str = go.GetComponent<UIButton>().tag;
-        if (str.Equals("callone"))
+        string btnTag = go.GetComponent<UIButton>().tag;
+        if (btnTag.Equals("callone"))
         {
             DebugMsg("叫一分");
             m_GameClient.sendDataToGameClient("I01");
@@ -886,7 +886,7 @@ public class GameManage : MonoBehaviour {
             if (GameClock.getIntence().NTime != 0)
                 GameClock.getIntence().CancerTime();
         }
-        else if (str.Equals("callTwo"))
+        else if (btnTag.Equals("callTwo"))
         {
             DebugMsg("叫2分");
             m_GameClient.sendDataToGameClient("I02");
@@ -894,7 +894,7 @@ public class GameManage : MonoBehaviour {
             if (GameClock.getIntence().NTime != 0)
                 GameClock.getIntence().CancerTime();
         }
-        else if (str.Equals("callThree"))
+        else if (btnTag.Equals("callThree"))
         {
             DebugMsg("叫3分");
             m_GameClient.sendDataToGameClient("I03");
@@ -902,7 +902,7 @@ public class GameManage : MonoBehaviour {
             if (GameClock.getIntence().NTime != 0)
                 GameClock.getIntence().CancerTime();
         }
-        else if (str.Equals("callNothing"))
+        else if (btnTag.Equals("callNothing"))
         {
             DebugMsg("不叫");
             m_GameClient.sendDataToGameClient("I00");
@@ -998,8 +998,8 @@ public class GameManage : MonoBehaviour {
     /// </summary>
     public void chuaiDizhu(GameObject go)//chuai btn
     {
-        string str = go.GetComponent<UIButton>().tag;
-        if (str.Equals("chuai"))
+        string btnTag = go.GetComponent<UIButton>().tag;
+        if (btnTag.Equals("chuai"))
         {
             DebugMsg("踹地主");
             m_GameClient.sendDataToGameClient("I11");
@@ -1007,7 +1007,7 @@ public class GameManage : MonoBehaviour {
             if (GameClock.getIntence().NTime != 0)
                 GameClock.getIntence().CancerTime();
         }
-        else if (str.Equals("buchuai"))
+        else if (btnTag.Equals("buchuai"))
         {
             DebugMsg("不踹地主");
             m_GameClient.sendDataToGameClient("I10");
@@ -1036,14 +1036,14 @@ public class GameManage : MonoBehaviour {
     /// </summary>
     public void fanchuai(GameObject go)
     {
-        string str = go.GetComponent<UIButton>().tag;
-        if (str.Equals("fanchuai"))
+        string btnTag = go.GetComponent<UIButton>().tag;
+        if (btnTag.Equals("fanchuai"))
         {
             DebugMsg("地主反踹");
             m_GameClient.sendDataToGameClient("I21");
             SetFanChuaiButtonShow(false);
         }
-        else if (str.Equals("bufanchuai"))
+        else if (btnTag.Equals("bufanchuai"))
         {
             DebugMsg("地主没事 不反踹");
             m_GameClient.sendDataToGameClient("I20");
@@ -1234,21 +1234,21 @@ public class GameManage : MonoBehaviour {
         {
             m_GameClient.sendDataToGameClient("Q");
         }
-        string str = go.GetComponent<UIButton>().tag;
-        if (str.Equals("chupai"))
+        string btnTag = go.GetComponent<UIButton>().tag;
+        if (btnTag.Equals("chupai"))
         {
             string strR = PokerManager.getSelectedCards();
 
             if (strR != null)
                 m_GameClient.sendDataToGameClient(strR);
         }
-        else if (str.Equals("buchu"))
+        else if (btnTag.Equals("buchu"))
         {
             PokerManager.getIntence().ResetCardPosition();
             m_GameClient.sendDataToGameClient("K");
             gChuPai[3].SetActive(false);
         }
-        else if (str.Equals("tishi"))
+        else if (btnTag.Equals("tishi"))
         {
             m_GameClient.sendDataToGameClient("P");
         }
@@ -1287,11 +1287,11 @@ public class GameManage : MonoBehaviour {
         }
         hei4 = -1;
 
-        string[] sortArr = msg.Split(new char[] { ';' });
+        string[] seatCards = msg.Split(new char[] { ';' });
         PokerManager pm = PokerManager.getIntence();
         for (int i = 0; i < 3; i++)
         {
-            string[] data = sortArr[i].Split(new char[] { ',' });
+            string[] data = seatCards[i].Split(new char[] { ',' });
             
             pm.showLastCards(PokerManager.arrSort(data), i, pokerShowPnl[i]);
         }
@@ -1375,20 +1375,20 @@ public class GameManage : MonoBehaviour {
         PokerManager po = PokerManager.getIntence();
         // After the seat digit, the fields are separated by ';': cards, card type, play type, a
         // "1" flag for a follow-up sound, and for type 9 the seat whose cards are taken.
-        string[] str = msg.Substring(1).Split(new char[] { ';' });
-        string[] cartCard = str[0].Split(new char[] { ',' });
+        string[] fields = msg.Substring(1).Split(new char[] { ';' });
+        string[] cartCard = fields[0].Split(new char[] { ',' });
         int type, cartType;
         bool hasNext;
-        type = System.Convert.ToInt32(str[1]);//牌的类型
-        cartType = System.Convert.ToInt32(str[2]);//出牌的类型 比如胡了两张
-        hasNext = str[3].Equals("1");//看后面还有没有提示音效
-        int canAddCount = 0;
+        type = System.Convert.ToInt32(fields[1]);//牌的类型
+        cartType = System.Convert.ToInt32(fields[2]);//出牌的类型 比如胡了两张
+        hasNext = fields[3].Equals("1");//看后面还有没有提示音效
+        int leftCount = 0;
         if (pos == 0)
         {
             PokerManager.showPokerForSend(cartCard, new Vector3(0, 0, 0), new Vector3(0,315,0), 0.15f, false);
             // The remaining count is computed before the played cards leave the hand data, which
             // is why the played count is subtracted here.
-            canAddCount = PokerManager.CardList.Count - cartCard.Length;
+            leftCount = PokerManager.CardList.Count - cartCard.Length;
             gChuPai[3].SetActive(false);
         }
         else if (pos == 1 || pos == 2)
@@ -1400,12 +1400,12 @@ public class GameManage : MonoBehaviour {
                     gnpc.playAnmi(i, 1);
                 }
             }
-            canAddCount = po.PSiteCardCount[pos] - cartCard.Length;
+            leftCount = po.PSiteCardCount[pos] - cartCard.Length;
             po.sendPokerForPlayer(cartCard, pos, pokerShowPnl[pos],0.15f);
         }
         gnpc.playAnmi(pos, 2);
-        SoundHelper.PlayDDzCardSound(type, cartType, pos, hasNext,SoundHelper.getBaojingSound(canAddCount,pos));
-        po.setTishiPlayerCardNum(pos, canAddCount);
+        SoundHelper.PlayDDzCardSound(type, cartType, pos, hasNext,SoundHelper.getBaojingSound(leftCount,pos));
+        po.setTishiPlayerCardNum(pos, leftCount);
         // Types 4 to 7 play the bomb animation.
         if (type >= 4 && type < 8)
         {
@@ -1415,7 +1415,7 @@ public class GameManage : MonoBehaviour {
         {
             // The seat stored here is then skipped by deleteCardForDesk until it is reset, so the
             // animation taking cards from that seat's area is not cut short.
-            dui4getbomp_site = int.Parse(str[4]);
+            dui4getbomp_site = int.Parse(fields[4]);
             StartCoroutine_Auto(po.playGetBombCardFromDesk(pos, dui4getbomp_site));
         }
         GameClock.getIntence().CancerTime();
@@ -1440,9 +1440,9 @@ public class GameManage : MonoBehaviour {
 
     public void showDifenbeishu(string msg)
     {
-        string[] arr;
-        arr = msg.Split(new char[] { ',' });
-        PokerManager.getIntence().showAndUpdateDifen(arr[1], arr[0]);
+        string[] fields;
+        fields = msg.Split(new char[] { ',' });
+        PokerManager.getIntence().showAndUpdateDifen(fields[1], fields[0]);
     }
     
 
@@ -1473,8 +1473,8 @@ public class GameManage : MonoBehaviour {
         {
             return;
         }
-        string name = go.tag;
-        if (name.Equals("home"))//退出按钮
+        string btnTag = go.tag;
+        if (btnTag.Equals("home"))//退出按钮
         {
             // Before a game starts, leaving is immediate. During a game a confirmation is shown,
             // and MssageBoxActType 0 blocks the auto reconnect meanwhile.
@@ -1497,7 +1497,7 @@ public class GameManage : MonoBehaviour {
 
             return;
         }
-        else if (name.Equals("menu"))//完成按钮
+        else if (btnTag.Equals("menu"))//完成按钮
         {
             TweenPosition pos = topbtn[4].AddComponent<TweenPosition>();
             pos.from = topbtn[4].transform.localPosition;
@@ -1506,7 +1506,7 @@ public class GameManage : MonoBehaviour {
             
             return;
         }
-        else if (name.Equals("sound"))
+        else if (btnTag.Equals("sound"))
         {
           
             UIToggle uit = go.GetComponent<UIToggle>();
@@ -1517,7 +1517,7 @@ public class GameManage : MonoBehaviour {
             else NGUITools.soundVolume = 1;
             return;
         }
-        else if (name.Equals("tuoguan"))
+        else if (btnTag.Equals("tuoguan"))
         {
             // Auto-play can be changed only when allowed. T turns it on, Q turns it off.
             if (PokerManager.isCanClicktuoguan)
@@ -1612,18 +1612,18 @@ public class GameManage : MonoBehaviour {
         // Leading commas are removed before splitting. Fields 2 to 4 are the bottom cards and are
         // used only when more than three fields arrive; a short message leaves the bottom cards
         // unchanged.
-        string[] str = msg.Remove(0, 1).TrimStart(new char[] { ',' }).Split(new char[] { ',' });
+        string[] fields = msg.Remove(0, 1).TrimStart(new char[] { ',' }).Split(new char[] { ',' });
 
         //地主手牌处理
-        string orCard = str[0];//手牌
+        string orCard = fields[0];//手牌
         
-        if (str.Length > 3)
+        if (fields.Length > 3)
         {
             try
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    cardId[i] = str[i + 2];
+                    cardId[i] = fields[i + 2];
                 }
                 PokerManager.getIntence().upDateDipai(cardId);
             }
@@ -1640,14 +1640,14 @@ public class GameManage : MonoBehaviour {
     }
     public void UpdateHandCards(string datastr)
     {
-        string[] str = datastr.Split(new char[] { ';' });
+        string[] fields = datastr.Split(new char[] { ';' });
         string cardCount1, cardCount2, orcards;
 
-        orcards = str[0];
-        cardCount1 = str[1];
-        cardCount2 = str[2];
+        orcards = fields[0];
+        cardCount1 = fields[1];
+        cardCount2 = fields[2];
         
-        string[] cards = str[0].Split(new char[] { ',' });
+        string[] cards = fields[0].Split(new char[] { ',' });
         // "-1" in any slot means no update, so a message can change the hand or either opponent
         // count alone.
         if (!cards[0].Equals("-1"))
@@ -1952,9 +1952,9 @@ public class GameManage : MonoBehaviour {
     }
 
     //开始按钮显示与隐藏
-    public void SetButtonObjectAction(GameObject obj, bool boo)
+    public void SetButtonObjectAction(GameObject button, bool show)
     {
-        startbtn.SetActive(boo);
+        startbtn.SetActive(show);
     }
 
     void updateStartbtn()
@@ -2203,7 +2203,7 @@ public class GameManage : MonoBehaviour {
         // 3 and 4 base score values, 5 the three bottom cards, 6 to 8 each seat's table cards (-1
         // passed, -2 none), 9 the seat for the black-4 animation, 10 and 11 the kick and
         // counter-kick seats.
-        string[] arr = datastr.Split(new char[] { ';' });
+        string[] fields = datastr.Split(new char[] { ';' });
 
         //清理
         clearDesk();
@@ -2212,7 +2212,7 @@ public class GameManage : MonoBehaviour {
         PokerManager poker = PokerManager.getIntence();
         GameNpc gNpc = GameNpc.getIntance();
         UIManage uiManage = UIManage.getInstance();
-        if (arr[0].Equals("-1"))
+        if (fields[0].Equals("-1"))
         {
             //玩家未叫分
             for (int i = 0; i < 3; i++)
@@ -2224,17 +2224,17 @@ public class GameManage : MonoBehaviour {
         }
         else//显示叫分完的界面
         {
-            poker.DizhuPosition1 = int.Parse(arr[0]);
+            poker.DizhuPosition1 = int.Parse(fields[0]);
             for (int i = 0; i < 3; i++)
             {
                 gNpc.showHero(i, true);
             }
-            gNpc.setHeroHead(int.Parse(arr[0]), true);//切换人物模型状态
+            gNpc.setHeroHead(int.Parse(fields[0]), true);//切换人物模型状态
         }
-        poker.showAndUpdateDifen(arr[3],arr[4]);
+        poker.showAndUpdateDifen(fields[3],fields[4]);
        
         //已经叫分的情况
-        string[] tmpCards = arr[5].Split(new char[] { ',' });
+        string[] tmpCards = fields[5].Split(new char[] { ',' });
         // Bottom cards are shown only when all three are present and the first is positive, so a
         // snapshot taken before the landlord is set leaves them hidden.
         if (tmpCards.Length == 3&&int.Parse(tmpCards[0])>0)
@@ -2246,34 +2246,34 @@ public class GameManage : MonoBehaviour {
         }
         for (int i = 0; i < 3; i++)
         {
-            string str9 = arr[6 + i];
-            if (str9.Equals("-1"))
+            string seatCards = fields[6 + i];
+            if (seatCards.Equals("-1"))
             {
                 uiManage.setGuopaiShowOrHide(i, true);
 
             }
-            else if (!str9.Equals("-2"))
+            else if (!seatCards.Equals("-2"))
             {
-                string[] strarr = str9.Split(new char[] { ',' });
+                string[] cards = seatCards.Split(new char[] { ',' });
                 if (i == 0)
                 {
-                    PokerManager.showPokerForSend(strarr, new Vector3(0, 0, 0), new Vector3(0, 315, 0), 0.15f, true);
+                    PokerManager.showPokerForSend(cards, new Vector3(0, 0, 0), new Vector3(0, 315, 0), 0.15f, true);
                 }
                 else
                 {
-                    poker.sendPokerForPlayer(strarr, i, pokerShowPnl[i], 0f);
+                    poker.sendPokerForPlayer(cards, i, pokerShowPnl[i], 0f);
                 }
             }
         }
         //如果四炸则开启四炸
-        int site9 = int.Parse(arr[9]);
-        if (site9 >= 0 && site9 < 3)
+        int heiTao4Site = int.Parse(fields[9]);
+        if (heiTao4Site >= 0 && heiTao4Site < 3)
         {
-            poker.ShowHeiTao4Anmi(site9, true, false);
+            poker.ShowHeiTao4Anmi(heiTao4Site, true, false);
         }
-        int nChuai = int.Parse(arr[10]);
+        int nChuai = int.Parse(fields[10]);
         poker.showOrHideChuaiAndFanchuaiIcon(true, nChuai, 0);
-        int nFanChuai = int.Parse(arr[11]);
+        int nFanChuai = int.Parse(fields[11]);
         poker.showOrHideChuaiAndFanchuaiIcon(true, nFanChuai, 1);
     }
 
@@ -2312,22 +2312,22 @@ public class GameManage : MonoBehaviour {
     {
         if (JIESuan != string.Empty)
         {
-            string[] arr = JIESuan.Remove(0, 1).Split(new char[] { ',' });
+            string[] scores = JIESuan.Remove(0, 1).Split(new char[] { ',' });
             // The leading digit selects the result type, and the rest are comma fields. A positive
             // first field plays the win sound.
             if (JIESuan.Substring(0, 1).Equals("0"))
             {
-                GameText.getIntance().setScoreForplayer(arr);
+                GameText.getIntance().setScoreForplayer(scores);
             }
             else if (JIESuan.Substring(0, 1).Equals("1"))
             {
-                GameText.getIntance().setScoreForplayer(arr);
+                GameText.getIntance().setScoreForplayer(scores);
             }
             else if (JIESuan.Substring(0, 1).Equals("2"))
             {
-                GameText.getIntance().setScoreForplayer(arr);
+                GameText.getIntance().setScoreForplayer(scores);
             }
-            if (int.Parse(arr[0]) > 0)
+            if (int.Parse(scores[0]) > 0)
             {
                 SoundHelper.PlaySound(SoundHelper.E_win, SoundType.uiSound, false);
             }
@@ -2347,15 +2347,15 @@ public class GameManage : MonoBehaviour {
 
     public void showFistPlayOrNot(string msg, bool show)
     {
-        int num = -1;
+        int firstPos = -1;
         if (show)
         {
             // The first player's seat is stored so the pass button can change its label when seat
             // 2 leads.
-            num = msg[0] - '0';
-            Num1Position = num;
+            firstPos = msg[0] - '0';
+            Num1Position = firstPos;
         }
-        PokerManager.getIntence().showOrHideFirstText(num, show);
+        PokerManager.getIntence().showOrHideFirstText(firstPos, show);
     }
 
     /// <summary>
