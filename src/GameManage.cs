@@ -354,8 +354,7 @@ public class GameManage : MonoBehaviour {
         PokerManager.getIntence().VPosOne = new Vector3(350, 220, 0);
         PokerManager.getIntence().VPosTwo = new Vector3(-350, 220, 0);
         PokerManager.getIntence().Id = ids;
-        string[] sorted = PokerManager.arrSort(cards);
-        PokerManager.getIntence().IdSort = sorted;
+        PokerManager.getIntence().IdSort = PokerManager.arrSort(cards);
         PokerManager.getIntence().ReSetAllData();
         PokerManager.getIntence().playShuffCard();
     }
