@@ -352,7 +352,6 @@ public class PokerManager : MonoBehaviour
 
     string GetDataByRowAndCol(int nRow, int nCol)
     {
-        string a = string.Empty;
         if (Array.Length < 0 || nRow>Array.Length)
         {
             return string.Empty;
@@ -361,8 +360,7 @@ public class PokerManager : MonoBehaviour
         {
             return string.Empty;
         }
-        a = Array[nRow][nCol];
-        return a;
+        return Array[nRow][nCol];
     }
 
     /// <summary>
@@ -648,7 +646,7 @@ public class PokerManager : MonoBehaviour
     //创建一张牌
     private static CardButton createpoker(int nId, bool isBack, int sizeType,bool showIcon)
     {
-        GameObject a = (GameObject)(GameObject)Instantiate(Resources.Load("mYProbs/CardBtn"));
+        GameObject a = (GameObject)Instantiate(Resources.Load("mYProbs/CardBtn"));
         a.transform.parent = GameObject.Find("GamePokers").transform;
         a.transform.localPosition = new Vector3(0f, 0f, 0f);
         a.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1117,7 +1115,7 @@ public class PokerManager : MonoBehaviour
             for (int j = 0; j < 3; j++)
             {
                 // -1 stops the countdown on each seat.
-                GameClock.getIntence().startDaojishi(-1, j, (DaojishiOver)null);
+                GameClock.getIntence().startDaojishi(-1, j, null);
             }
 
             isShowPhoneInfo = true;
@@ -1527,8 +1525,7 @@ public class PokerManager : MonoBehaviour
             GameObject bo=GameObject.Find("bomb");
             Destroy(bo.GetComponent<UISpriteAnimation>());
             UISprite us = bo.GetComponent<UISprite>();
-            string name=us.atlas.spriteList[0].name;
-            us.spriteName = name;
+            us.spriteName = us.atlas.spriteList[0].name;
             mBomb.SetActive(false);
             CancelInvoke("BombOver");
         }
