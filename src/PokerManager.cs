@@ -1943,20 +1943,19 @@ public class PokerManager : MonoBehaviour
     /// </summary>
     public void ShowTextByType(int nPos, TextType tType)
     {
-        int nType = (int)tType;
         switch (nPos)
         {
             case 0:
                 {
-                    switch (nType)
+                    switch (tType)
                     {
-                        case 0:
+                        case TextType.BUJIAO:
                             mTextBujiao[nPos].SetActive(true);
                             break;
-                        case 1:
+                        case TextType.CHUAI:
                             mTextChuai[nPos].SetActive(true);
                             break;
-                        case 2:
+                        case TextType.MEISHI:
                             mTextMeishi[nPos].SetActive(true);
                             break;
                         default:
@@ -1966,15 +1965,15 @@ public class PokerManager : MonoBehaviour
                 break;
             case 1:
                 {
-                    switch (nType)
+                    switch (tType)
                     {
-                        case 0:
+                        case TextType.BUJIAO:
                             mTextBujiao[nPos].SetActive(true);
                             break;
-                        case 1:
+                        case TextType.CHUAI:
                             mTextChuai[nPos].SetActive(true);
                             break;
-                        case 2:
+                        case TextType.MEISHI:
                             mTextMeishi[nPos].SetActive(true);
                             break;
                         default:
@@ -1984,15 +1983,15 @@ public class PokerManager : MonoBehaviour
                 break;
             case 2:
                 {
-                    switch (nType)
+                    switch (tType)
                     {
-                        case 0:
+                        case TextType.BUJIAO:
                             mTextBujiao[nPos].SetActive(true);
                             break;
-                        case 1:
+                        case TextType.CHUAI:
                             mTextChuai[nPos].SetActive(true);
                             break;
-                        case 2:
+                        case TextType.MEISHI:
                             mTextMeishi[nPos].SetActive(true);
                             break;
                         default:
