@@ -512,7 +512,7 @@ public class PokerManager : MonoBehaviour
     /// </summary>
     private void updateCellwidthByPokercount(int nCount)
     {
-        float f = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / (float)Screen.height;
         GameSdkConfig.MobileType type = GameSdkConfig.GetMobileType();
         if (type == GameSdkConfig.MobileType.iPad)
         {
@@ -646,27 +646,27 @@ public class PokerManager : MonoBehaviour
     //创建一张牌
     private static CardButton createpoker(int nId, bool isBack, int sizeType,bool showIcon)
     {
-        GameObject a = (GameObject)Instantiate(Resources.Load("mYProbs/CardBtn"));
-        a.transform.parent = GameObject.Find("GamePokers").transform;
-        a.transform.localPosition = new Vector3(0f, 0f, 0f);
-        a.transform.localScale = new Vector3(1f, 1f, 1f);
-        a.GetComponent<UISprite>().depth = 10;
-        CardButton b = a.GetComponent<CardButton>();
-        b.CardProb = a;
-        b.SizeType = sizeType;
+        GameObject cardObj = (GameObject)Instantiate(Resources.Load("mYProbs/CardBtn"));
+        cardObj.transform.parent = GameObject.Find("GamePokers").transform;
+        cardObj.transform.localPosition = new Vector3(0f, 0f, 0f);
+        cardObj.transform.localScale = new Vector3(1f, 1f, 1f);
+        cardObj.GetComponent<UISprite>().depth = 10;
+        CardButton card = cardObj.GetComponent<CardButton>();
+        card.CardProb = cardObj;
+        card.SizeType = sizeType;
         if (isBack)
         {
-            b.NId = 55;
-            b.IsClick = false;
-            b.IsShowICons = false;
+            card.NId = 55;
+            card.IsClick = false;
+            card.IsShowICons = false;
         }
         else
         {
-            b.NId = nId;
-            b.IsClick = true;
-            b.IsUp = false;
+            card.NId = nId;
+            card.IsClick = true;
+            card.IsUp = false;
         }
-        return b;
+        return card;
     }
     /// <summary>
     /// 发牌
@@ -678,16 +678,16 @@ public class PokerManager : MonoBehaviour
     public static void SendPokeToBody(int id, GameObject target, Vector3 vFrom, Vector3 vTo, float dut, bool isNeedCallBack, MonoBehaviour targets, string callBackmethodName)
     {
         CardButton btn= createpoker(id, false, 0, false);
-        GameObject a = btn.CardProb;
-        a.transform.localScale = new Vector3(0.75f, 0.7f, 1f);
-        TweenPosition tween = a.AddComponent<TweenPosition>();
+        GameObject cardObj = btn.CardProb;
+        cardObj.transform.localScale = new Vector3(0.75f, 0.7f, 1f);
+        TweenPosition tween = cardObj.AddComponent<TweenPosition>();
         tween.from = vFrom;
         tween.to = vTo;
         tween.duration = dut;
-        TweenRotation tw2 = a.AddComponent<TweenRotation>();
-        tw2.from = new Vector3(0f, 0f, 0f);
-        tw2.to = new Vector3(target.transform.rotation.eulerAngles.x, target.transform.rotation.eulerAngles.y, target.transform.rotation.eulerAngles.z);
-        tw2.duration = 0.1f;
+        TweenRotation tr = cardObj.AddComponent<TweenRotation>();
+        tr.from = new Vector3(0f, 0f, 0f);
+        tr.to = new Vector3(target.transform.rotation.eulerAngles.x, target.transform.rotation.eulerAngles.y, target.transform.rotation.eulerAngles.z);
+        tr.duration = 0.1f;
 
 
         if (isNeedCallBack)
@@ -753,10 +753,10 @@ public class PokerManager : MonoBehaviour
             tween.from = vFrom;
             tween.to = vTo;
             tween.duration = dut;
-            TweenScale tw2 = p0Send.AddComponent<TweenScale>();
-            tw2.from = new Vector3(0f, 0f, 0f);
-            tw2.to = new Vector3(0.67f, 0.67f, 0.67f);
-            tw2.duration = dut;
+            TweenScale ts = p0Send.AddComponent<TweenScale>();
+            ts.from = new Vector3(0f, 0f, 0f);
+            ts.to = new Vector3(0.67f, 0.67f, 0.67f);
+            ts.duration = dut;
         }
         count++;
     }
@@ -785,22 +785,22 @@ public class PokerManager : MonoBehaviour
     {
         Vector2 pos1 = new Vector2(-364f, -171f);
         Vector2 pos2 = new Vector2(375f, -171f);
-        float f = (float)Screen.width / (float)Screen.height;
-        if(f>1.7f && f<1.8f)
+        float aspect = (float)Screen.width / (float)Screen.height;
+        if(aspect>1.7f && aspect<1.8f)
         { 
             pos1.x = -364;
             pos1.y = -171;
             pos2.x = 375;
             pos2.y = -171;
         }
-        else if (f > 1.5f && f < 1.67f)
+        else if (aspect > 1.5f && aspect < 1.67f)
         {
             pos1.x = -364f;
             pos1.y = -171f;
             pos2.x = 375f;
             pos2.y = -171f;
         }
-        Vector2 list = new Vector2(250, 50);
+        Vector2 offset = new Vector2(250, 50);
         // Clears cards left from a previous play so consecutive plays do not pile up.
         Transform pokerContainer = par.transform;          //解决连续牌的问题
         if (pokerContainer.childCount > 0)
@@ -810,21 +810,21 @@ public class PokerManager : MonoBehaviour
                 Destroy(pokerContainer.GetChild(i).gameObject);
             }
         }
-        float newCurX = list.x;
-        float newCurY = list.y;
+        float newCurX = offset.x;
+        float newCurY = offset.y;
         if (player == 1)
         {
-            par.transform.localPosition = new Vector3(pos1.x + list.x, pos1.y + list.y, 0f);
+            par.transform.localPosition = new Vector3(pos1.x + offset.x, pos1.y + offset.y, 0f);
             p1Cards.Clear();
-            newCurX = -list.x;
-            newCurY = -list.y;
+            newCurX = -offset.x;
+            newCurY = -offset.y;
         }
         else if (player == 2)
         {
-            par.transform.localPosition = new Vector3(pos2.x - list.x, pos2.y + list.y, 0f);
+            par.transform.localPosition = new Vector3(pos2.x - offset.x, pos2.y + offset.y, 0f);
             p2Cards.Clear();
-            newCurX = list.x;
-            newCurY = -list.y;
+            newCurX = offset.x;
+            newCurY = -offset.y;
         }
 
         for (int i = 0; i < id.Length; i++)
@@ -866,10 +866,10 @@ public class PokerManager : MonoBehaviour
         tw.to.x = par.transform.localPosition.x + newCurX;
         tw.to.y = par.transform.localPosition.y + newCurY;
         tw.duration = dut;
-        TweenScale tw1 = par.AddComponent<TweenScale>();
-        tw1.from = new Vector3(0f, 0f, 0f);
-        tw1.to = new Vector3(0.67f, 0.67f, 0.67f);
-        tw1.duration = dut;
+        TweenScale ts = par.AddComponent<TweenScale>();
+        ts.from = new Vector3(0f, 0f, 0f);
+        ts.to = new Vector3(0.67f, 0.67f, 0.67f);
+        ts.duration = dut;
         par.GetComponent<UIGrid>().repositionNow = true;
     }
     //构造最后一手牌的 0号玩家是自己的手牌
@@ -1062,8 +1062,8 @@ public class PokerManager : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                UISprite ise_ts = gPokerDipai[i].GetComponent<UISprite>();
-                CardButton.createPokerByIdAndSizeType(ise_ts, 55, 1,false);
+                UISprite sprite = gPokerDipai[i].GetComponent<UISprite>();
+                CardButton.createPokerByIdAndSizeType(sprite, 55, 1,false);
                 gPokerDipai[i].SetActive(true);
             }
         }
@@ -1074,8 +1074,8 @@ public class PokerManager : MonoBehaviour
                 if (id[i] != null)
                 {
                     int nid = int.Parse(id[i]);
-                    UISprite ise_ts = gPokerDipai[i].GetComponent<UISprite>();
-                    CardButton.createPokerByIdAndSizeType(ise_ts, nid, 1,false);
+                    UISprite sprite = gPokerDipai[i].GetComponent<UISprite>();
+                    CardButton.createPokerByIdAndSizeType(sprite, nid, 1,false);
                     gPokerDipai[i].SetActive(true);
                 }
             }
@@ -1141,10 +1141,10 @@ public class PokerManager : MonoBehaviour
 
     private int getCardPosi(string[] id, int cardid)
     {
-        string cs = cardid.ToString();
+        string idText = cardid.ToString();
         for (int i = 0; i < id.Length; ++i)
         {
-            if (id[i].Equals(cs))
+            if (id[i].Equals(idText))
             {
                 return i;
             }
@@ -1186,16 +1186,16 @@ public class PokerManager : MonoBehaviour
             // Id 0 is a placeholder for no card.
             if (id_ < 1) continue;//id为0时不发牌
             nPosi++;
-            int isNo = 0;
+            int alreadyInHand = 0;
             for (int j = 0; j < CardList.Count; j++)
             {
                 if (CardList[j].NId == id_)
                 {
-                    isNo = 1;
+                    alreadyInHand = 1;
                     break;
                 }
             }
-            if (isNo == 0)
+            if (alreadyInHand == 0)
             {
                 CardList.Insert(nPosi - 1, createpoker(id_, false, 0, false));
             }
@@ -1241,25 +1241,25 @@ public class PokerManager : MonoBehaviour
             rt = false;
             return false;
         }
-        List<int> ids = new List<int>();
-        List<int> idss = new List<int>();
+        List<int> tarIds = new List<int>();
+        List<int> souceIds = new List<int>();
         int count = tar.Length;
         int souceLength = souce.Length;
         for (int i = 0; i < tar.Length; i++)
         {
-            ids.Add(int.Parse(tar[i]));
+            tarIds.Add(int.Parse(tar[i]));
         }
         for (int i = 0; i < souce.Length; i++)
         {
-            idss.Add(int.Parse(souce[i]));
+            souceIds.Add(int.Parse(souce[i]));
         }
         // Same when every id of tar is found in souce (the lengths are equal).
-        for (int i = 0; i < ids.Count; i++)
+        for (int i = 0; i < tarIds.Count; i++)
         {
             rt = false;
-            for (int j = 0; j < idss.Count; j++)
+            for (int j = 0; j < souceIds.Count; j++)
             {
-                if (ids[i] == idss[j])
+                if (tarIds[i] == souceIds[j])
                 {
                     rt = true;
                 }
@@ -1499,9 +1499,9 @@ public class PokerManager : MonoBehaviour
         if (play)
         {
             mBomb.SetActive(true);
-            GameObject b = GameObject.Find("bomb");
-            b.AddComponent<UISpriteAnimation>();
-            UISpriteAnimation ua = b.GetComponent<UISpriteAnimation>();
+            GameObject bomb = GameObject.Find("bomb");
+            bomb.AddComponent<UISpriteAnimation>();
+            UISpriteAnimation ua = bomb.GetComponent<UISpriteAnimation>();
             ua.loop = false;
             ua.namePrefix = "ddz-";
             ua.framesPerSecond = 30;
@@ -1522,9 +1522,9 @@ public class PokerManager : MonoBehaviour
     {
         if (!mBomb.GetComponent<UISpriteAnimation>().isPlaying)
         {
-            GameObject bo=GameObject.Find("bomb");
-            Destroy(bo.GetComponent<UISpriteAnimation>());
-            UISprite us = bo.GetComponent<UISprite>();
+            GameObject bomb=GameObject.Find("bomb");
+            Destroy(bomb.GetComponent<UISpriteAnimation>());
+            UISprite us = bomb.GetComponent<UISprite>();
             us.spriteName = us.atlas.spriteList[0].name;
             mBomb.SetActive(false);
             CancelInvoke("BombOver");
@@ -1719,20 +1719,20 @@ public class PokerManager : MonoBehaviour
     public void showZhuaPaiRenWu(string msg)
     {
 
-        string[] str = msg.Split(',');
-        ZhuaPaiRenwu = str[0];
+        string[] parts = msg.Split(',');
+        ZhuaPaiRenwu = parts[0];
 
-        int num = int.Parse(str[1]);
-        if (num == 0)
+        int reward = int.Parse(parts[1]);
+        if (reward == 0)
         {
             renwuJianliType = 1;
-            num=int.Parse(str[2]);
+            reward=int.Parse(parts[2]);
         }
         else
         {
             renwuJianliType = 0;
         }
-        zhuapaiJIangli = num;
+        zhuapaiJIangli = reward;
         if (GameManage.gamestart_state == 0)
         {
             mRenwuObj[0].SetActive(true);
@@ -1740,8 +1740,8 @@ public class PokerManager : MonoBehaviour
             Transform trans = mRenwuObj[0].transform;
 
             trans.FindChild("renwuBg").gameObject.SetActive(true);
-            UILabel l = trans.FindChild("renwuText").gameObject.GetComponent<UILabel>();
-            l.text = ZhuaPaiRenwu;
+            UILabel label = trans.FindChild("renwuText").gameObject.GetComponent<UILabel>();
+            label.text = ZhuaPaiRenwu;
             if (renwuJianliType == 0)
             {
                 trans.FindChild("rewujianglipangxie").gameObject.SetActive(true);
@@ -1836,12 +1836,12 @@ public class PokerManager : MonoBehaviour
         {
             mRenwuObj[1].SetActive(true);
             Transform trans = mRenwuObj[1].transform;
-            UISprite texture = trans.FindChild("Bg_renwu").gameObject.GetComponent<UISprite>();
-            texture.gameObject.SetActive(true);
+            UISprite bg = trans.FindChild("Bg_renwu").gameObject.GetComponent<UISprite>();
+            bg.gameObject.SetActive(true);
 
-            UILabel l = trans.FindChild("renwu").gameObject.GetComponent<UILabel>();
-            l.gameObject.SetActive(true);
-            l.text = ZhuaPaiRenwu;
+            UILabel label = trans.FindChild("renwu").gameObject.GetComponent<UILabel>();
+            label.gameObject.SetActive(true);
+            label.text = ZhuaPaiRenwu;
 
             UILabel nums = trans.FindChild("num").gameObject.GetComponent<UILabel>();
             nums.gameObject.SetActive(true);
@@ -1862,12 +1862,12 @@ public class PokerManager : MonoBehaviour
         {
             mRenwuObj[1].SetActive(true);
             Transform trans = mRenwuObj[1].transform;
-            UISprite texture = trans.FindChild("Bg_renwu").gameObject.GetComponent<UISprite>();
-            texture.gameObject.SetActive(true);
+            UISprite bg = trans.FindChild("Bg_renwu").gameObject.GetComponent<UISprite>();
+            bg.gameObject.SetActive(true);
 
-            UILabel l = trans.FindChild("renwu").gameObject.GetComponent<UILabel>();
-            l.gameObject.SetActive(true);
-            l.text = "任务完成";
+            UILabel label = trans.FindChild("renwu").gameObject.GetComponent<UILabel>();
+            label.gameObject.SetActive(true);
+            label.text = "任务完成";
 
             UILabel nums = trans.FindChild("num").gameObject.GetComponent<UILabel>();
             nums.gameObject.SetActive(true);
@@ -1898,34 +1898,34 @@ public class PokerManager : MonoBehaviour
         if (show)
         {
             mRenwuObj[2].SetActive(true);
-            UILabel[] l = mRenwuObj[2].GetComponentsInChildren<UILabel>();
+            UILabel[] labels = mRenwuObj[2].GetComponentsInChildren<UILabel>();
             if (!isCompLte)
             {
                 mRenwuObj[2].SetActive(true);
-                for (int i = 0; i < l.Length; i++)
+                for (int i = 0; i < labels.Length; i++)
                 {
-                    if (l[i].name.Equals("renwu"))
+                    if (labels[i].name.Equals("renwu"))
                     {
-                        l[i].text = caichi;
+                        labels[i].text = caichi;
                     }
-                    if (l[i].name.Equals("num"))
+                    if (labels[i].name.Equals("num"))
                     {
-                        l[i].text = "X  " + c_count;
+                        labels[i].text = "X  " + c_count;
                     }
                 }
             }
             else
             {
                 mRenwuObj[2].SetActive(true);
-                for (int i = 0; i < l.Length; i++)
+                for (int i = 0; i < labels.Length; i++)
                 {
-                    if (l[i].name.Equals("renwu"))
+                    if (labels[i].name.Equals("renwu"))
                     {
-                        l[i].text = "任务完成";
+                        labels[i].text = "任务完成";
                     }
-                    if (l[i].name.Equals("num"))
+                    if (labels[i].name.Equals("num"))
                     {
-                        l[i].text = "X  " + c_count;
+                        labels[i].text = "X  " + c_count;
                     }
                 }
             }
@@ -2118,13 +2118,13 @@ public class PokerManager : MonoBehaviour
 
             string str = "赢【" + _cur_wincount_phone + "/" + _renwu_wincount_phone + "】局";
             
-            UILabel  t= phoneRenwuAnmis.transform.FindChild("renwuText").gameObject.GetComponent<UILabel>();
-            t.text = str;
+            UILabel  label= phoneRenwuAnmis.transform.FindChild("renwuText").gameObject.GetComponent<UILabel>();
+            label.text = str;
 
-            Transform trans = phoneRenwuAnmis.transform.FindChild("num");
-            Transform trans2 = phoneRenwuAnmis.transform.FindChild("pangxieIcon");
-            trans2.gameObject.GetComponent<UISprite>().spriteName = "pangxie_icon";
-            trans.gameObject.GetComponent<UILabel>().text = _renwu_jiangli_phone.ToString();
+            Transform numTrans = phoneRenwuAnmis.transform.FindChild("num");
+            Transform iconTrans = phoneRenwuAnmis.transform.FindChild("pangxieIcon");
+            iconTrans.gameObject.GetComponent<UISprite>().spriteName = "pangxie_icon";
+            numTrans.gameObject.GetComponent<UILabel>().text = _renwu_jiangli_phone.ToString();
             TweenPosition tp = phoneRenwuAnmis.AddComponent<TweenPosition>();
             tp.from = phoneRenwuAnmis.transform.localPosition;
             tp.to = new Vector3(205f, -690f, 0f);
@@ -2145,8 +2145,8 @@ public class PokerManager : MonoBehaviour
             phoneRenwuAnmis.SetActive(false);
             string str = "赢【" + _cur_wincount_phone + "/" + _renwu_wincount_phone + "】局";
 
-            UILabel t = phoneRenwuAnmis.transform.FindChild("renwuText").gameObject.GetComponent<UILabel>();
-            t.text = str;
+            UILabel label = phoneRenwuAnmis.transform.FindChild("renwuText").gameObject.GetComponent<UILabel>();
+            label.text = str;
             OverTpPhoneRenwuAnmi();
 
         }
