@@ -23,7 +23,7 @@ public class PokerManager : MonoBehaviour
     /// Rows of the "cardlist" text asset, each split into tab-separated columns; row 0 holds the
     /// column names.
     /// </summary>
-    private string[][] Array;
+    private string[][] cardRows;
     private string[] id;
     private string[] idSort;
     private float offsetOfPoker;
@@ -50,16 +50,16 @@ public class PokerManager : MonoBehaviour
 
     //牌打出去之后的背景
     public GameObject pokerbgsssss;
-    private int nNowIndex;
-    private int nNowIndex2;
+    private int nNowIndexP1;
+    private int nNowIndexP2;
     public GameObject btnmenu;
     /// <summary>
     /// Number of card-count ticks shown for seat 1 while dealing; ReSetAllData sets it back to 17.
     /// </summary>
-    private int nNeedCount = 17;
-    private int nNeedCount2 = 17;
-    private int nNeedCount3 = 3;
-    private int nNowIndex3;
+    private int nNeedCountP1 = 17;
+    private int nNeedCountP2 = 17;
+    private int nNeedCountDipai = 3;
+    private int nNowIndexDipai;
     /// <summary>
     /// Hand cards of seat 0 in display order; the index also decides position and depth.
     /// </summary>
@@ -343,24 +343,24 @@ public class PokerManager : MonoBehaviour
     {
         TextAsset card_info = (TextAsset)Resources.Load(fileName, typeof(TextAsset));
         string[] arr = card_info.text.Split('\r');
-        Array = new string[arr.Length][];
+        cardRows = new string[arr.Length][];
         for (int i = 0; i < arr.Length; i++)
         {
-            Array[i] = arr[i].Split('\t');
+            cardRows[i] = arr[i].Split('\t');
         }
     }
 
     string GetDataByRowAndCol(int nRow, int nCol)
     {
-        if (Array.Length < 0 || nRow>Array.Length)
+        if (cardRows.Length < 0 || nRow>cardRows.Length)
         {
             return string.Empty;
         }
-        if (nCol > Array[0].Length)
+        if (nCol > cardRows[0].Length)
         {
             return string.Empty;
         }
-        return Array[nRow][nCol];
+        return cardRows[nRow][nCol];
     }
 
     /// <summary>
@@ -370,23 +370,23 @@ public class PokerManager : MonoBehaviour
     /// </summary>
     public string GetDataByIdAndName(int id,string name)
     {
-        if (Array.Length < 0)
+        if (cardRows.Length < 0)
         {
             return string.Empty;
         }
-        int nRow = Array.Length;
-        int nCol = Array[0].Length;
+        int nRow = cardRows.Length;
+        int nCol = cardRows[0].Length;
         // Starts at 1 because row 0 is the header.
         for (int i = 1; i < nRow; i++)
         {
             string temp = string.Format("\n{0}", id);
-            if (temp == Array[i][0])
+            if (temp == cardRows[i][0])
             {
                 for (int j = 0; j < nCol; j++)
                 {
-                    if (Array[0][j] == name)
+                    if (cardRows[0][j] == name)
                     {
-                        return Array[i][j];
+                        return cardRows[i][j];
                     }
                 }
             }
@@ -424,14 +424,14 @@ public class PokerManager : MonoBehaviour
         }
         nPos_x = 0;
         count = 0;
-        nNeedCount = 17;
-        nNowIndex = 0;
+        nNeedCountP1 = 17;
+        nNowIndexP1 = 0;
 
-        nNeedCount2 = 17;
-        nNowIndex2 = 0;
+        nNeedCountP2 = 17;
+        nNowIndexP2 = 0;
 
-        nNeedCount3 = 3;
-        nNowIndex3 = 0;
+        nNeedCountDipai = 3;
+        nNowIndexDipai = 0;
         Show_Dipai(false);
     }
     public void ResetCardPosition()
@@ -583,11 +583,11 @@ public class PokerManager : MonoBehaviour
     //玩家1的牌数
     void PokerAnmiForPlayer1()
     {
-        GameText.getIntance().updatePlayerCardCount(1, nNowIndex + string.Empty);
-        nNowIndex++;
-        if (nNowIndex > nNeedCount)
+        GameText.getIntance().updatePlayerCardCount(1, nNowIndexP1 + string.Empty);
+        nNowIndexP1++;
+        if (nNowIndexP1 > nNeedCountP1)
         {
-            nNowIndex = 0;
+            nNowIndexP1 = 0;
             CancelInvoke("PokerAnmiForPlayer1");
             GameNpc.getIntance().playAnmi(1, 1);
         }
@@ -595,11 +595,11 @@ public class PokerManager : MonoBehaviour
     //玩家2的牌数
     void PokerAnmiForPlayer2()
     {
-        GameText.getIntance().updatePlayerCardCount(2, nNowIndex2 + string.Empty);
-        nNowIndex2++;
-        if (nNowIndex2 > nNeedCount2)
+        GameText.getIntance().updatePlayerCardCount(2, nNowIndexP2 + string.Empty);
+        nNowIndexP2++;
+        if (nNowIndexP2 > nNeedCountP2)
         {
-            nNowIndex2 = 0;
+            nNowIndexP2 = 0;
             CancelInvoke("PokerAnmiForPlayer2");
             GameNpc.getIntance().playAnmi(2, 1);
         }
