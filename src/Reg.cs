@@ -288,10 +288,8 @@ public class Reg : MonoBehaviour {
     private void ShowTip(UILabel labTip, string tip, bool IsErr) {
         if (IsErr) {
             labTip.color = Color.red;
-            labTip.color = Color.red;
         }
         else {
-            labTip.color = Color.blue;
             labTip.color = Color.blue;
         }
         labTip.text = tip;
