@@ -203,8 +203,8 @@ public class Reg : MonoBehaviour {
                 string pwdmd5 = ZXBase.getMD5String(pwd);
                 // Fields are separated by character 2; the password is sent as an MD5 hash, not
                 // plain.
-                sb.Append(pwdmd5).Append((char)2);
-                sb.Append(opt).Append((char)2).Append(macinfo).Append((char)2).Append(GameSdkConfig.Phone_Info);
+                sb.Append(pwdmd5).Append(GameSdkConfig.SEPARAT_CHAR);
+                sb.Append(opt).Append(GameSdkConfig.SEPARAT_CHAR).Append(macinfo).Append(GameSdkConfig.SEPARAT_CHAR).Append(GameSdkConfig.Phone_Info);
                 GameManage.GameState = GameManage.GameStateType.Reg_ing;
                 GameManage.InitHhmjGameClient(-1);
                 GameManage.m_GameClient.startUserReg(username, sb.ToString(), GameSdkConfig.LoginSvr_Ip, GameSdkConfig.LoginSvr_Port);
