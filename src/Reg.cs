@@ -301,8 +301,7 @@ public class Reg : MonoBehaviour {
     }
     private string str2utf8(string str1) {
         byte[] utfbytes = Encoding.UTF8.GetBytes(str1);
-        string str20 = Encoding.UTF8.GetString(utfbytes);
-        return str20;
+        return Encoding.UTF8.GetString(utfbytes);
     }
     /// <summary>
     /// Moves focus to the next field in name, password, confirm order, wrapping from last to first;
