@@ -168,9 +168,9 @@ public class Reg : MonoBehaviour {
             tab_panelReg_objs.Add(input_pwd.gameObject);
             tab_panelReg_objs.Add(input_pwd2.gameObject);
             for (int i = 0; i < tab_panelReg_objs.Count; i++) {
-                UIEventListener ne = UIEventListener.Get(tab_panelReg_objs[i]);
-                ne.onSelect = OnSelectFouce;
-                ne.parameter = tab_panelReg_objs[i];
+                UIEventListener listener = UIEventListener.Get(tab_panelReg_objs[i]);
+                listener.onSelect = OnSelectFouce;
+                listener.parameter = tab_panelReg_objs[i];
             }
 
         }
@@ -220,9 +220,9 @@ public class Reg : MonoBehaviour {
 
     }
    
-    private void OnSelectFouce(GameObject obj, bool selected) {
+    private void OnSelectFouce(GameObject inputObj, bool selected) {
         if (!selected) {
-            if (obj == input_userid.gameObject) {
+            if (inputObj == input_userid.gameObject) {
                 string username = input_userid.text.Trim();
                 int check_ret = check_username_str(username);
                 // Skips the server query when a "free" answer for this name is already cached.
@@ -231,11 +231,11 @@ public class Reg : MonoBehaviour {
                     GameManage.m_GameClient.queryUserUname(username, GameSdkConfig.LoginSvr_Ip, GameSdkConfig.LoginSvr_Port);
                 }
             }
-            else if (obj == input_pwd.gameObject) {
+            else if (inputObj == input_pwd.gameObject) {
                 string pwd = input_pwd.text.Trim();
                 check_psw_str(pwd);
             }
-            else if (obj == input_pwd2.gameObject) {
+            else if (inputObj == input_pwd2.gameObject) {
                 string pwd2 = input_pwd2.text.Trim();
                 string pwd = input_pwd.text.Trim();
                 check_psw2_str(pwd, pwd2);
@@ -299,8 +299,8 @@ public class Reg : MonoBehaviour {
         Init();
         SetpanelObj_Reg_Visible(false);
     }
-    private string str2utf8(string str1) {
-        byte[] utfbytes = Encoding.UTF8.GetBytes(str1);
+    private string str2utf8(string str) {
+        byte[] utfbytes = Encoding.UTF8.GetBytes(str);
         return Encoding.UTF8.GetString(utfbytes);
     }
     /// <summary>
