@@ -331,22 +331,22 @@ public class Login : MonoBehaviour {
     {
     }
     //文本框单击事件
-    private void OnTextClick(GameObject obj)
+    private void OnTextClick(GameObject inputObj)
     {
         Transform panel = transform.FindChild("Panel");
-        if (obj == panel.FindChild("InputUName").gameObject || obj == panel.FindChild("InputPwd").gameObject)
+        if (inputObj == panel.FindChild("InputUName").gameObject || inputObj == panel.FindChild("InputPwd").gameObject)
         {
-            OnTextFileFocus(obj, true, true);
+            OnTextFileFocus(inputObj, true, true);
         }
     }
 
     //文本框选择事件
-    private void OnSelectFouce(GameObject obj, bool selected)
+    private void OnSelectFouce(GameObject inputObj, bool selected)
     {
-        OnTextFileFocus(obj, selected, false);
+        OnTextFileFocus(inputObj, selected, false);
     }
     //文本框获得焦点
-    private void OnTextFileFocus(GameObject obj, bool selected, bool isclick)
+    private void OnTextFileFocus(GameObject inputObj, bool selected, bool isclick)
     {
       
     }
