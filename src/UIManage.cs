@@ -249,10 +249,10 @@ public class UIManage : uiControl
 
 
     /// <summary>
-    /// The box is shown with msg whatever flag holds. Callers hide it by passing an empty string.
+    /// The box is shown with msg whatever show holds. Callers hide it by passing an empty string.
     /// The spinner is hidden first so the two never show together.
     /// </summary>
-    static internal void SetNotifyMessage(string msg, bool flag) {
+    static internal void SetNotifyMessage(string msg, bool show) {
         if (instance != null) {
             instance.myMessageBox.SetActive(false);
             ShowWaiterAni(false);
@@ -341,16 +341,16 @@ public class UIManage : uiControl
     /// The BoxCollider's enabled flag is the state of record. When it already matches, the widgets
     /// are left alone. This keeps repeated calls cheap, but the object must have a BoxCollider.
     /// </summary>
-    private static void SetButtonObjectAct(GameObject obj, bool boo)
+    private static void SetButtonObjectAct(GameObject button, bool boo)
     {
-        BoxCollider boxCol = obj.GetComponent<BoxCollider>();
+        BoxCollider boxCol = button.GetComponent<BoxCollider>();
 
         if (boxCol.enabled != boo)
         {
-            UIWidget[] objwidgts = obj.GetComponentsInChildren<UIWidget>();
-            for (int i = 0; i < objwidgts.Length; i++)
+            UIWidget[] widgets = button.GetComponentsInChildren<UIWidget>();
+            for (int i = 0; i < widgets.Length; i++)
             {
-                objwidgts[i].enabled = boo;
+                widgets[i].enabled = boo;
             }
             boxCol.enabled = boo;
         }
@@ -533,10 +533,10 @@ public class UIManage : uiControl
                 int count = toolsbtnPan.childCount;
                 for (int i = 0; i < count; i++)
                 {
-                    Transform temp = toolsbtnPan.GetChild(i);
-                    if (temp != null && temp.collider != null && temp.gameObject.activeSelf)
+                    Transform child = toolsbtnPan.GetChild(i);
+                    if (child != null && child.collider != null && child.gameObject.activeSelf)
                     {
-                        temp.collider.enabled = enable;
+                        child.collider.enabled = enable;
                     }
                 }
             }
@@ -634,10 +634,10 @@ public class UIManage : uiControl
     public void SettingBtnEnable(int index, bool val)
     {
  
-        Color a = new Color32( 128, 128, 128 ,255);
+        Color color = new Color32( 128, 128, 128 ,255);
 
         if (val)
-            a = new Color32( 255, 255, 255 ,255);
+            color = new Color32( 255, 255, 255 ,255);
  
         GameSetting_Btn[index].collider.enabled =val;
     }
@@ -696,9 +696,9 @@ public class UIManage : uiControl
         
     }
 
-    private static void SetButtonObjectVisiable(UIPanel obj, bool boo)
+    private static void SetButtonObjectVisiable(UIPanel panel, bool boo)
     {
-        obj.gameObject.SetActive(boo);
+        panel.gameObject.SetActive(boo);
     }
 
 	public static void HideReady()
@@ -713,7 +713,7 @@ public class UIManage : uiControl
 	/// </summary>
 	public void SetRoomInfo(List<string[]> info)
     {
-        int num = 0;
+        int state = 0;
         for (int i = 0; i < rooms.Length; i++)
         {
             rooms[i].gameObject.SetActive(false);
@@ -722,11 +722,11 @@ public class UIManage : uiControl
         updateLobbylist();
         for (int i = 0; i <info.Count; i++)
         {
-            num = int.Parse(info[i][2]);
+            state = int.Parse(info[i][2]);
 			rooms[i].gameObject.SetActive(true);
             rooms[i].collider.enabled = true;
             
-            if (num >= 4) //显示为维护状态
+            if (state >= 4) //显示为维护状态
             {
                 roomBack[i].spriteName = "lobby_roombtn_BG_3";
                 rooms[i].Find("diFen").GetComponent<UILabel>().text = string.Empty;
@@ -740,7 +740,7 @@ public class UIManage : uiControl
                 rooms[i].gameObject.SetActive(true);
                 // The sprite name comes from the state. For example, state 2 gives
                 // "lobby_roombtn_BG_2".
-                roomBack[i].spriteName = "lobby_roombtn_BG_" + num;
+                roomBack[i].spriteName = "lobby_roombtn_BG_" + state;
 
                 rooms[i].Find("diFen").GetComponent<UILabel>().text = info[i][3] + "底注";//step
                 rooms[i].Find("fengDing").GetComponent<UILabel>().text = info[i][4];
@@ -798,9 +798,9 @@ public class UIManage : uiControl
             {
                 for (int i = 0; i < roomArr.Length; i++)
                 {
-                    string[] tempData = roomArr[i].Split(',');
-                    int type = int.Parse(tempData[2]);
-                    if (type < 5) {
+                    string[] fields = roomArr[i].Split(',');
+                    int state = int.Parse(fields[2]);
+                    if (state < 5) {
 
                         GameManage.RoomListInfo.Add(roomArr[i].Split(','));    
                     }
@@ -1250,9 +1250,9 @@ public class UIManage : uiControl
 			}
 			else
 			{
-				int index_ = tempinfo.IndexOf('=');
-                tf.FindChild(path).GetComponent<FunnyTalkOperBtn>().funnyTalkID = tempinfo.Substring(0, index_);
-                tf.FindChild(path).GetComponent<FunnyTalkOperBtn>().funnyTalkLabel.text = tempinfo.Substring(index_ + 1);
+				int eqPos = tempinfo.IndexOf('=');
+                tf.FindChild(path).GetComponent<FunnyTalkOperBtn>().funnyTalkID = tempinfo.Substring(0, eqPos);
+                tf.FindChild(path).GetComponent<FunnyTalkOperBtn>().funnyTalkLabel.text = tempinfo.Substring(eqPos + 1);
 			}
 		}
 	}
