@@ -308,20 +308,20 @@ public class GameNpc: MonoBehaviour
     /// </summary>
     IEnumerator SetScaleBig(int nPos)
     {
-        TweenScale ta = head[nPos].AddComponent<TweenScale>();
-        ta.from = new Vector3(1, 1, 1);
-        ta.to = new Vector3(1.5f, 1.5f, 1.5f);
-        ta.duration = 0.2f;
+        TweenScale scaleTween = head[nPos].AddComponent<TweenScale>();
+        scaleTween.from = new Vector3(1, 1, 1);
+        scaleTween.to = new Vector3(1.5f, 1.5f, 1.5f);
+        scaleTween.duration = 0.2f;
         headFarmerShine[nPos].SetActive(true);
         headFarmerShine[nPos].GetComponent<UISprite>().spriteName = "nomin_shine";
         headFarmerShine[nPos].GetComponent<UISprite>().alpha = 0;
         // Any earlier alpha tween is removed so only the new one drives the shine's alpha.
         if (headFarmerShine[nPos].GetComponent<TweenAlpha>() != null)
             Destroy(headFarmerShine[nPos].GetComponent<TweenAlpha>());
-        TweenAlpha tph = headFarmerShine[nPos].AddComponent<TweenAlpha>();
-        tph.from = 0;
-        tph.to = 1;
-        tph.duration = 0.2f;
+        TweenAlpha alphaTween = headFarmerShine[nPos].AddComponent<TweenAlpha>();
+        alphaTween.from = 0;
+        alphaTween.to = 1;
+        alphaTween.duration = 0.2f;
 
         playAnmi(nPos, 6);
         yield return new WaitForSeconds(0.2f);
@@ -343,16 +343,16 @@ public class GameNpc: MonoBehaviour
         head[npos].GetComponent<UISprite>().spriteName = "ddz-513";
         if (headFarmerShine[npos].GetComponent<TweenAlpha>() != null)
             Destroy(headFarmerShine[npos].GetComponent<TweenAlpha>());
-        TweenAlpha tph = headFarmerShine[npos].AddComponent<TweenAlpha>();
-        tph.from = 1;
-        tph.to = 0;
-        tph.duration = 0.2f;
+        TweenAlpha alphaTween = headFarmerShine[npos].AddComponent<TweenAlpha>();
+        alphaTween.from = 1;
+        alphaTween.to = 0;
+        alphaTween.duration = 0.2f;
         if (head[npos].GetComponent<TweenScale>() != null)
             Destroy(head[npos].GetComponent<TweenScale>());
-        TweenScale ta = head[npos].AddComponent<TweenScale>();
-        ta.from = new Vector3(1.5f, 1.5f, 1.5f);
-        ta.to = new Vector3(1f, 1f, 1f);
-        ta.duration = 0.25f;
+        TweenScale scaleTween = head[npos].AddComponent<TweenScale>();
+        scaleTween.from = new Vector3(1.5f, 1.5f, 1.5f);
+        scaleTween.to = new Vector3(1f, 1f, 1f);
+        scaleTween.duration = 0.25f;
         // Waits out the 0.25 s shrink before the tweens are destroyed.
         yield return new WaitForSeconds(0.25f);
         setheadForLast(npos);
@@ -473,36 +473,36 @@ public class GameNpc: MonoBehaviour
 
     public void flushMyMoney()
     {
-        var currencyLabel1 = p0Info.FindChild("p0money");
-        var currencyScript = currencyLabel1.gameObject.GetComponent<UILabel>();
+        var moneyChild = p0Info.FindChild("p0money");
+        var moneyLabel = moneyChild.gameObject.GetComponent<UILabel>();
         // Coins shown for the local player are field 6 of hall_userinfo.
-        currencyScript.text = GameManage.hall_userinfo[6].ToString();
+        moneyLabel.text = GameManage.hall_userinfo[6].ToString();
     }
 
     //玩家昵称显示
     public void showName(int nPlayer,string name)
     {
-        var mTransform = pName[nPlayer].transform;
+        var nameTransform = pName[nPlayer].transform;
         pName[nPlayer].GetComponent<UILabel>().text = name;
         if (nPlayer == 0)
         {
-            var mGameObject1 = p0Info.FindChild("p0money");
-            var mGameObject = mGameObject1.gameObject.GetComponent<UILabel>();
-            mGameObject.text = GameManage.hall_userinfo[6].ToString();
+            var moneyChild = p0Info.FindChild("p0money");
+            var moneyLabel = moneyChild.gameObject.GetComponent<UILabel>();
+            moneyLabel.text = GameManage.hall_userinfo[6].ToString();
 
-            var mGameObject2 = p0Info.FindChild("p0Pangxie");
-            var mGameObject3 = mGameObject2.gameObject.GetComponent<UILabel>();
+            var pangxieChild = p0Info.FindChild("p0Pangxie");
+            var pangxieLabel = pangxieChild.gameObject.GetComponent<UILabel>();
             // The p0Pangxie label shows field 0 of hall_userinfo.
-            mGameObject3.text = GameManage.hall_userinfo[0].ToString();
+            pangxieLabel.text = GameManage.hall_userinfo[0].ToString();
 
             pName[nPlayer].GetComponent<UILabel>().text = name;
             return;
         }
         // For seats 1 and 2, every child label of the name object also receives the name.
-        for (int i = 0; i < mTransform.childCount; i++)
+        for (int i = 0; i < nameTransform.childCount; i++)
         {
-           var childUILabel= mTransform.GetChild(i);
-           childUILabel.gameObject.GetComponent<UILabel>().text = name;
+           var child= nameTransform.GetChild(i);
+           child.gameObject.GetComponent<UILabel>().text = name;
         }
 
 
