@@ -323,7 +323,7 @@ public class GameNpc: MonoBehaviour
         alphaTween.to = 1;
         alphaTween.duration = 0.2f;
 
-        playAnmi(nPos, 6);
+        playAnmi(nPos, (int)AnmiName.bianshen);
         yield return new WaitForSeconds(0.2f);
         StartCoroutine(change(nPos));
     }
