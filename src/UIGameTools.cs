@@ -192,12 +192,12 @@ public class UIGameTools : uiControl
 
     private void SetSafeItemValue(string msg,int scount)
     {
-        string[] ss=msg.Split(',');
+        string[] values=msg.Split(',');
         for(int i=0;i<scount;i++)
         {
-            if (ss[i] != "-")
+            if (values[i] != "-")
             {
-                mySafe_value[i] = int.Parse(ss[i]);
+                mySafe_value[i] = int.Parse(values[i]);
             }
         }
         int[] uinfo=GameManage.hall_userinfo;
@@ -588,45 +588,45 @@ public class UIGameTools : uiControl
                 safeBtn[1].pressedSprite = "setcancer_press";
                 break;
         }
-        string ss = SafeItemLBL[item];
-        string[] sp = ss.Split(',');
-        string iss = SafeItemINPUT[item];
+        string labelSpec = SafeItemLBL[item];
+        string[] labels = labelSpec.Split(',');
+        string inputSpec = SafeItemINPUT[item];
         for (int i = 0; i < 4; i++)
         {
-            string s=null;
-            if (i < sp.Length)
+            string label=null;
+            if (i < labels.Length)
             {
-                s = sp[i];
+                label = labels[i];
             }
             bool isAcitve=true;
-            if (s == null||s=="N")
+            if (label == null||label=="N")
             {
                 isAcitve = false;
                 safeItem_Lbl[i].text =  string.Empty;
             }
             else
             {
-                safeItem_Lbl[i].text = s;
+                safeItem_Lbl[i].text = label;
             }
             if (i < 2)
             {
-                bool bb = isAcitve;
-                if ( iss[i] != '1')
+                bool visible = isAcitve;
+                if ( inputSpec[i] != '1')
                 {
-                    bb = false;
+                    visible = false;
                 }
-                safeItem_Txt[i].gameObject.SetActive(bb);
+                safeItem_Txt[i].gameObject.SetActive(visible);
             }
             if (i > 0)
             {
                 
-                bool bb = isAcitve;
-                if ( iss[i] != '2')
+                bool visible = isAcitve;
+                if ( inputSpec[i] != '2')
                 {
-                    bb = false;
+                    visible = false;
                 }
-                safeInput_Txt[i].gameObject.SetActive(bb);
-                safeInput_Bg[i].gameObject.SetActive(bb);
+                safeInput_Txt[i].gameObject.SetActive(visible);
+                safeInput_Bg[i].gameObject.SetActive(visible);
                 safeInput_Txt[i].text = string.Empty;
             }
         }
@@ -743,13 +743,13 @@ public class UIGameTools : uiControl
         {
             return -2;
         }
-        int obj = -1;
+        int value = -1;
         try
         {
-            obj = int.Parse(inpstr);
+            value = int.Parse(inpstr);
         }
         catch { }
-        return obj;
+        return value;
     }
     float last_sumit_form=0;
     private bool CanSumitForm()
@@ -984,10 +984,10 @@ public class UIGameTools : uiControl
     private void SetHdouLabelTxt()
     {
         int[] uinfo = GameManage.hall_userinfo;
-        int aA = P_TO_DOU_V[2]/P_TO_DOU_V[0];
-        int aB = P_TO_DOU_V[3] / P_TO_DOU_V[1];
-        string sA = "1只螃蟹=" + aA + "快乐豆";
-        string sB = "1只螃蟹="+aB+"快乐豆";
+        int rateA = P_TO_DOU_V[2]/P_TO_DOU_V[0];
+        int rateB = P_TO_DOU_V[3] / P_TO_DOU_V[1];
+        string sA = "1只螃蟹=" + rateA + "快乐豆";
+        string sB = "1只螃蟹="+rateB+"快乐豆";
         string s_lbl = "快乐豆" + P_TO_DOU_V[4] + "小时才能换一次，所得快乐豆会自动增加到您随身所带中。";
         ExchangePanel.FindChild("offset/huandou1").GetComponent<UILabel>().text = sA;
         ExchangePanel.FindChild("offset/huandou2").GetComponent<UILabel>().text = sB;
@@ -998,11 +998,11 @@ public class UIGameTools : uiControl
 
     private void Click_HuanDou(int actype)
     {
-        int num1 = GameManage.hall_userinfo[0];
-        int num0 = P_TO_DOU_V[actype];
-        if (num1 < num0)
+        int pxieCount = GameManage.hall_userinfo[0];
+        int pxieCost = P_TO_DOU_V[actype];
+        if (pxieCount < pxieCost)
         {
-            UIMsgBox.ShowMsxBox("您随身所带螃蟹不够" + num0 + "，不能兑换。", null);
+            UIMsgBox.ShowMsxBox("您随身所带螃蟹不够" + pxieCost + "，不能兑换。", null);
         }
         else if (CanSumitForm())
         {
@@ -1042,11 +1042,11 @@ public class UIGameTools : uiControl
     }
     private void reSetHdouLabel()
     {
-        string ss = "offset/btnA/hnum_0,offset/btnB/hnum_0,offset/btnA/hnum_1,offset/btnB/hnum_1";
-        string[] sp = ss.Split(',');
+        string pathList = "offset/btnA/hnum_0,offset/btnB/hnum_0,offset/btnA/hnum_1,offset/btnB/hnum_1";
+        string[] paths = pathList.Split(',');
         for (int i = 0; i < 4; i++)
         {
-            ExchangePanel.FindChild(sp[i]).GetComponent<UILabel>().text = P_TO_DOU_V[i].ToString();
+            ExchangePanel.FindChild(paths[i]).GetComponent<UILabel>().text = P_TO_DOU_V[i].ToString();
         }
         ExchangePanel.FindChild("offset/item_lbl_2").GetComponent<UILabel>().text = "快乐豆" + P_TO_DOU_V[4] + "小时才能换一次，所得快乐豆会自动增加到您随身所带中。";
     }
@@ -1057,13 +1057,13 @@ public class UIGameTools : uiControl
             int ind =msg.IndexOf(';');
             if (ind > 0)
             {
-                string ss = msg.Substring(ind + 1);
+                string rateList = msg.Substring(ind + 1);
                 msg = msg.Substring(0, ind);
                 string[] sp = msg.Split(',');
-                string[] sp2 = ss.Split(',');
+                string[] rates = rateList.Split(',');
                 for (int i = 0; i < 5; i++)
                 {
-                    P_TO_DOU_V[i] = int.Parse(sp2[i]);
+                    P_TO_DOU_V[i] = int.Parse(rates[i]);
                 }
                 int[] uinfo = GameManage.hall_userinfo;
                 mySafe_value[0] = uinfo[6];
@@ -1124,19 +1124,19 @@ public class UIGameTools : uiControl
 
     }
     public GameObject[] chongzhibtn;
-    private void setChongzhiButtonEnbleOrNot(GameObject obj, bool isClick)
+    private void setChongzhiButtonEnbleOrNot(GameObject btnObj, bool isClick)
         {
             
-            BoxCollider cobj = obj.GetComponent<BoxCollider>();
-            UIButton btn = obj.GetComponent<UIButton>();
+            BoxCollider btnCollider = btnObj.GetComponent<BoxCollider>();
+            UIButton btn = btnObj.GetComponent<UIButton>();
             if (isClick==false)
             {
-                cobj.enabled = false;
+                btnCollider.enabled = false;
                 btn.normalSprite = "btn_bg_disable";
             }
             else
             {
-                cobj.enabled = true;
+                btnCollider.enabled = true;
                 btn.gameObject.SetActive(true);
                 btn.normalSprite = "btn_bg";
             }
@@ -1349,10 +1349,10 @@ public class UIGameTools : uiControl
             {
                 ReSetCzInput();
                 //同步用户信息
-                string[] sp = msg.Split(',');
-                GameManage.hall_userinfo[8] = int.Parse(sp[4]);
+                string[] values = msg.Split(',');
+                GameManage.hall_userinfo[8] = int.Parse(values[4]);
                 SetSafeItemValue(msg, 4);
-                UIMsgBox.ShowMsxBox("充值成功！充值所得乐币已自动换成" + sp[5] + "快乐豆加到您随身豆中。", CloseAllPanel_OnClick);
+                UIMsgBox.ShowMsxBox("充值成功！充值所得乐币已自动换成" + values[5] + "快乐豆加到您随身豆中。", CloseAllPanel_OnClick);
 
             }
             else
