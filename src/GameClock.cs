@@ -182,11 +182,11 @@ public class GameClock : MonoBehaviour {
 	//更新计时器上显示时间
 	private void updateTime()
 	{
-		int n = ( int )( expTime - passTime + 0.99f);
-		if (n != currsecond)
+		int secondsLeft = ( int )( expTime - passTime + 0.99f);
+		if (secondsLeft != currsecond)
 		{
-			currsecond = n;
-			tLable.GetComponent<UILabel>().text = n.ToString();
+			currsecond = secondsLeft;
+			tLable.GetComponent<UILabel>().text = secondsLeft.ToString();
 			//5秒内计时音
 			if(currsecond < 5 && currsecond >= 0)
 			{

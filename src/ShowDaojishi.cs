@@ -172,18 +172,18 @@ public class ShowDaojishi : uiControl
 
             // Rounds the remaining time up. For example, 4.2 s shows as 5, so 0 only appears at
             // the very end.
-            int t = (int)(expTime - passTime + 0.99f);
+            int secondsLeft = (int)(expTime - passTime + 0.99f);
 
-            if (t != currsecond)
+            if (secondsLeft != currsecond)
             {
-                currsecond = t;
-                text.text = t.ToString();
+                currsecond = secondsLeft;
+                text.text = secondsLeft.ToString();
                 // The label and its shadow only appear and animate for the last 5 seconds.
                 if (currsecond < 6)
                 {
                     textying.enabled = true;
                     text.enabled = true;
-                    textying.text = t.ToString();
+                    textying.text = secondsLeft.ToString();
                     animation.Play();
                 }
                 else
