@@ -12,7 +12,7 @@ public class SuanFenResult {
     /// <summary>
     /// Sized for 5 seats, matching Desk.DeskPlayerNum.
     /// </summary>
-    public int[] ShowOrderIndex = new int[5];
+    public int[] ShowOrderIndex = new int[Desk.DeskPlayerNum];
     public short JuNum;
 
     public int HuPaiType1;
