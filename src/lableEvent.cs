@@ -194,10 +194,10 @@ public class LableEvent : MonoBehaviour
 	}
 	
 	
-	public void ShowScoreLable(PlayerScore strScore)
+	public void ShowScoreLable(PlayerScore score)
 	{
 		// An empty nick resets the panel, but only if something is currently shown.
-		if(strScore.Nick==null || strScore.Nick == string.Empty)
+		if(score.Nick==null || score.Nick == string.Empty)
 		{
 			if(lableNick.text!=string.Empty)
 			{
@@ -206,26 +206,26 @@ public class LableEvent : MonoBehaviour
 		}
 		else
 		{
-			doShowScoreLable(strScore);
+			doShowScoreLable(score);
 		}
 		
 	}
 	
-	private void doShowScoreLable(PlayerScore strLable)
+	private void doShowScoreLable(PlayerScore score)
 	{
-		playerscore = strLable;
+		playerscore = score;
 
 		// strFans must hold no more than 11 entries, or AniGameObject[i] throws.
-		LableCount = strLable.strFans.Length;
+		LableCount = score.strFans.Length;
 		
 		for(int i=0;i<LableCount;i++)
 		{
 			AniFinish ani = AniGameObject[i];
 			if(ani!=null)
 			{
-				ani.SendMessage("SetLableValue",strLable.strFans[i]);            
+				ani.SendMessage("SetLableValue",score.strFans[i]);            
 				// like 番型名称 and 番数
-				if(strLable.JieGuo == 1)
+				if(score.JieGuo == 1)
 				{
 					ani.SendMessage("SetLableColor",LableEvent.SuanFenLoseXiangxiLableColor);
 				}
@@ -237,31 +237,31 @@ public class LableEvent : MonoBehaviour
 			}
 		}
 		
-		if(strLable.paofanStr == null)
+		if(score.paofanStr == null)
 		{
 			LabelPaoFan.text = string.Empty;
 		}
 		else
 		{
-			LabelPaoFan.text = strLable.paofanStr;
+			LabelPaoFan.text = score.paofanStr;
 		}
 		
-		lableNick.text = strLable.Nick;
+		lableNick.text = score.Nick;
 		// JieGuo 1 shows the raw score with no plus sign and no win line, and gives a total only
 		// when ZongFan is positive. Any other value is shown as a win.
-		if(strLable.JieGuo == 1)
+		if(score.JieGuo == 1)
 		{
-			LabelZongDian.text = strLable.Fen1.ToString();
-			if(strLable.ZongFan>0)
+			LabelZongDian.text = score.Fen1.ToString();
+			if(score.ZongFan>0)
 			{
-				LabelCount.text = "合计" + strLable.ZongFan + "番";
+				LabelCount.text = "合计" + score.ZongFan + "番";
 			}
 			Spritewinline.enabled =  false;
 		}
 		else
 		{
-			LabelCount.text = "合计" + strLable.ZongFan + "番";
-			LabelZongDian.text = "+"+strLable.Fen1.ToString();
+			LabelCount.text = "合计" + score.ZongFan + "番";
+			LabelZongDian.text = "+"+score.Fen1.ToString();
 			Spritewinline.enabled =  true;
 		}
 		
