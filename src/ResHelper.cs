@@ -101,10 +101,10 @@ public class ResHelper : MonoBehaviour {
     public static TextAsset ChinestString() {
         // Reloaded on every call and not cached. Returns null and logs an error when the asset is
         // missing.
-        TextAsset roulBg = (TextAsset)Resources.Load("Chinese/chineseString");
-        if (roulBg == null) {
+        TextAsset chineseString = (TextAsset)Resources.Load("Chinese/chineseString");
+        if (chineseString == null) {
             Debug.LogError(" load Chinese/chineseString  false");
         }
-        return roulBg;
+        return chineseString;
     }
 }
