@@ -70,10 +70,10 @@ public class RollText : MonoBehaviour
     IEnumerator IeRollText(Vector3 endPos)
     {
         lable_Roll.transform.localPosition = bPos;
-        Transform tmp = lable_Roll.transform;
-        while (tmp.localPosition.x > endPos.x)
+        Transform rollTransform = lable_Roll.transform;
+        while (rollTransform.localPosition.x > endPos.x)
         {
-            tmp.localPosition = new Vector3(tmp.localPosition.x - RollSpeed * Time.deltaTime, bPos.y, bPos.z);
+            rollTransform.localPosition = new Vector3(rollTransform.localPosition.x - RollSpeed * Time.deltaTime, bPos.y, bPos.z);
             yield return 1;
         }
         IsRoll = false;
