@@ -17,7 +17,7 @@ public class TempStartCri : MonoBehaviour {
 	
 	}
 	int cardis = 21;
-	int i = 0;
+	int aniIndex = 0;
 	int idx = 0;
 	bool isUpo = true;
 	
@@ -31,10 +31,10 @@ public class TempStartCri : MonoBehaviour {
 	/// because the index is read before it is incremented.
 	/// </summary>
 	public void btnStart(GameObject go){
-		GameNpc.getIntance().playAnmi(0,i);
-		i++;
-		if(i>6){
-			i=1;
+		GameNpc.getIntance().playAnmi(0,aniIndex);
+		aniIndex++;
+		if(aniIndex>6){
+			aniIndex=1;
 		}
 		inde++;
 		// inde cycles 1..4. The first press moves it from 0 to 1.
