@@ -70,28 +70,28 @@ public class GameSdkConfig
         int LMax = 10;
         int len = nick.Length;
         if (len <= 6) return nick;
-        int l = 0, clen = 0,npos=-1;
+        int width = 0, clen = 0,npos=-1;
         for(int i = 0; i < len; i++)
         {
             int v = nick[i];
             if (v >= 0x0391)//中文
             {
-                l += 2;
+                width += 2;
             }
             else
             {
-                l++; clen++;
+                width++; clen++;
                 if (clen > 7)//英文和符号
                 {
                     LMax = 8;
                 }
             }
-            if (l >= LMax+1 && npos == -1)
+            if (width >= LMax+1 && npos == -1)
             {
                 npos = i + 1;
             }
         }
-        if (l <= LMax+2||npos==-1) return nick;
+        if (width <= LMax+2||npos==-1) return nick;
 		return nick.Substring(0,npos) + "..";
     }
 
@@ -160,12 +160,12 @@ public class GameSdkConfig
         }
         return isSClickPutCard;
     }
-    public static void SetSClickPutCard(bool aflag)
+    public static void SetSClickPutCard(bool clickPutCard)
     {
-        isSClickPutCard = aflag;
-        int yy = 0;
-        if (aflag) yy = 1;
-        PlayerPrefs.SetInt(PrefsCfg_Key[4], yy);
+        isSClickPutCard = clickPutCard;
+        int prefValue = 0;
+        if (clickPutCard) prefValue = 1;
+        PlayerPrefs.SetInt(PrefsCfg_Key[4], prefValue);
     }
     //手机类型
     public enum MobileType { iPad = 1, iPhone4, iPhone5_android };
