@@ -185,9 +185,8 @@ namespace PeldaVio.JzdClient
 
         public override void showMessageBox(int act_type, String text, int audis)
         {
-            int gamestate = GameManage.gamescene_type;
             // The early return leaves GameState and the pending box untouched.
-            if (gamestate < 2)
+            if (GameManage.gamescene_type < 2)
             {
                 //游戏还没有开始时不显示与空桌换桌有关的提示信息
                 if (act_type >= 10 && act_type < 20)
