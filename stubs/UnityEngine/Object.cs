@@ -160,11 +160,11 @@ namespace UnityEngine
             {
                 return;
             }
-            bool was = activeInHierarchy;
+            bool wasActive = activeInHierarchy;
             activeFlag = value;
-            if (was != activeInHierarchy)
+            if (wasActive != activeInHierarchy)
             {
-                Host.ActiveChanged(this, !was);
+                Host.ActiveChanged(this, !wasActive);
             }
         }
 

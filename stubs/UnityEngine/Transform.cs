@@ -28,7 +28,7 @@ namespace UnityEngine
             Vector3 pos = position;
             Quaternion rot = rotation;
             Vector3 scale = lossyScale;
-            bool was = gameObject.activeInHierarchy;
+            bool wasActive = gameObject.activeInHierarchy;
             if (parentTransform != null)
             {
                 parentTransform.children.Remove(this);
@@ -45,9 +45,9 @@ namespace UnityEngine
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 localScale = new Vector3(Divide(scale.x, ps.x), Divide(scale.y, ps.y), Divide(scale.z, ps.z));
             }
-            if (was != gameObject.activeInHierarchy)
+            if (wasActive != gameObject.activeInHierarchy)
             {
-                Host.ActiveChanged(gameObject, !was);
+                Host.ActiveChanged(gameObject, !wasActive);
             }
         }
 
