@@ -1,5 +1,5 @@
-// Tests of the hall jobs J1-J5 and J19 (JOBS.md), driven through the Player's commands against the server
-// stand-in, and of the error texts they rest on.
+// Tests of the login screen, logging in, registering, finding the password, entering a room, the sound switch and
+// the exit box, driven through the Player's commands against the server stand-in, and of the error texts they rest on.
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -22,7 +22,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J1_StartShowsLoginScreenWithSavedNameAndStatusBar()
+        public void StartShowsLoginScreenWithSavedNameAndStatusBar()
         {
             TestScene.AddUser("j1saved", "secret1");
             TestScene.AddUser("j1plain", "secret2");
@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J2_LogInShowsRoomsBeansAndCrabs()
+        public void LogInShowsRoomsBeansAndCrabs()
         {
             TestScene.AddUser("j2user", "secret1");
             using (TestScene scene = new TestScene())
@@ -93,7 +93,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J2_LogInMistakesShowTheCodesTexts()
+        public void LogInMistakesShowTheCodesTexts()
         {
             TestScene.AddUser("j2wrong", "secret1");
             using (TestScene scene = new TestScene())
@@ -113,7 +113,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J2_ServerDownShowsCannotConnect()
+        public void ServerDownShowsCannotConnect()
         {
             int port = ClosedPort();
             using (TestScene scene = new TestScene(s => s.ServerPort = port))
@@ -124,7 +124,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J2_NoAnswerIn30SecondsShowsTimeout()
+        public void NoAnswerIn30SecondsShowsTimeout()
         {
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
             silent.Start();
@@ -148,7 +148,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_RegisterMarksAndLogsIn()
+        public void RegisterMarksAndLogsIn()
         {
             TestScene.AddUser("j3taken", "secret1");
             using (TestScene scene = new TestScene())
@@ -188,7 +188,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_NameTakenBeforeSubmitShowsTheServersError()
+        public void NameTakenBeforeSubmitShowsTheServersError()
         {
             using (TestScene scene = new TestScene())
             {
@@ -204,7 +204,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J4_FindPasswordOpensEncodedLink()
+        public void FindPasswordOpensEncodedLink()
         {
             using (TestScene scene = new TestScene())
             {
@@ -217,7 +217,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J5_EnterRoomShowsNameAndStartButton()
+        public void EnterRoomShowsNameAndStartButton()
         {
             TestScene.AddUser("j5user", "secret1");
             using (TestScene scene = new TestScene())
@@ -241,7 +241,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J19_SoundSwitchAndExitBox()
+        public void SoundSwitchAndExitBox()
         {
             TestScene.AddUser("j19user", "secret1");
             using (TestScene scene = new TestScene())

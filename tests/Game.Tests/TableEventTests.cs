@@ -1,4 +1,4 @@
-// Tests of the table jobs J10 (auto-play), J13 (tasks and broadcasts), J14 (quick chat) and J15 (reconnect) of JOBS.md,
+// Tests of the table's auto-play, tasks and broadcasts, quick chat and reconnect,
 // and of a failed reconnect, driven through the Player's commands. The reconnect tests run their own game server
 // stand-in (sharing the accounts) so that they can stop it; the player always bids first.
 using System;
@@ -94,7 +94,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_AutoPlayPlaysForThePlayerUntilCancelled()
+        public void AutoPlayPlaysForThePlayerUntilCancelled()
         {
             using (TestScene scene = Sit("j10user"))
             {
@@ -120,7 +120,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_TaskRewardJackpotPhoneTaskAndRollingText()
+        public void TaskRewardJackpotPhoneTaskAndRollingText()
         {
             DealWinningHand();
             using (TestScene scene = Sit("j13user"))
@@ -142,7 +142,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_QuickChatBubblesOverBothSeatsWithVoice()
+        public void QuickChatBubblesOverBothSeatsWithVoice()
         {
             using (TestScene scene = Sit("j14user"))
             {
@@ -162,7 +162,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_ReconnectRestoresTheHand()
+        public void ReconnectRestoresTheHand()
         {
             GameService service = new GameService(TestScene.Store, "127.0.0.1", 0);
             int port = service.Start();

@@ -1,5 +1,6 @@
-// Tests of the table jobs J6-J9, J11 and J12 (JOBS.md) through the Player's commands against the server stand-in,
-// and of a refused play and a bid clock that runs out. The player bids first; known hands come from a set deck.
+// Tests of the table (seating, the deal and bidding, kick and counter-kick, playing, the end of a hand and what follows)
+// through the Player's commands against the server stand-in, and of a refused play and a bid clock that runs out.
+// The player bids first; known hands come from a set deck.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -149,7 +150,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J6_SitShowsQueueThenSeatsAndReadyMarks()
+        public void SitShowsQueueThenSeatsAndReadyMarks()
         {
             GameService.QueueMilliseconds = 1500;
             using (TestScene scene = Sit("j6user"))
@@ -162,7 +163,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J7_DealShowsHandBidButtonsClockAndLandlordTakesBottom()
+        public void DealShowsHandBidButtonsClockAndLandlordTakesBottom()
         {
             GameService.BotMilliseconds = 1000;
             using (TestScene scene = Sit("j7user"))
@@ -200,7 +201,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J8_KickAndCounterKickAsLandlordAndAsFarmer()
+        public void KickAndCounterKickAsLandlordAndAsFarmer()
         {
             using (TestScene scene = Sit("j8user"))
             {
@@ -223,7 +224,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_PlayRaisePassHintAndCantBeat()
+        public void PlayRaisePassHintAndCantBeat()
         {
             GameService.NextDeck = DeckB;
             GameService.BotMilliseconds = 1000;
@@ -269,7 +270,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J11_HandEndsWithScoresBeansAndRemainingCards()
+        public void HandEndsWithScoresBeansAndRemainingCards()
         {
             GameService.NextDeck = DeckA;
             using (TestScene scene = Sit("j11user"))
@@ -293,7 +294,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_NextHandLeaveDuringHandAndBackToLobby()
+        public void NextHandLeaveDuringHandAndBackToLobby()
         {
             GameService.NextDeck = DeckA;
             using (TestScene scene = Sit("j12user"))

@@ -1,4 +1,4 @@
-// Tests of the bank, exchange and recharge jobs J16-J18 (JOBS.md), driven through the Player's commands
+// Tests of the bank, exchange and recharge panels, driven through the Player's commands
 // against the web pages stand-in, and of the input checks and page answers they rest on.
 using System;
 using GameServer;
@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_BankSetsPasswordMovesBeansAndCrabsAndChangesIt()
+        public void BankSetsPasswordMovesBeansAndCrabsAndChangesIt()
         {
             TestScene.AddUser("j16bank", "secret1");
             using (TestScene scene = InHall("j16bank"))
@@ -79,7 +79,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_BankInputChecksShowTheCodesTexts()
+        public void BankInputChecksShowTheCodesTexts()
         {
             TestScene.AddUser("j16checks", "secret1");
             using (TestScene scene = InHall("j16checks"))
@@ -100,7 +100,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_BankPagesRefuseWrongPasswordsAndTooMuch()
+        public void BankPagesRefuseWrongPasswordsAndTooMuch()
         {
             TestScene.AddUser("j16refuse", "secret1").BankMd5Pwd = AccountStore.Md5("bank1234");
             using (TestScene scene = InHall("j16refuse"))
@@ -118,7 +118,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_ExchangeTradesCrabsForBeans()
+        public void ExchangeTradesCrabsForBeans()
         {
             TestScene.AddUser("j17trade", "secret1");
             using (TestScene scene = InHall("j17trade"))
@@ -141,7 +141,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_TooFewCrabsAndOncePerDayShowTexts()
+        public void TooFewCrabsAndOncePerDayShowTexts()
         {
             Account a = TestScene.AddUser("j17refuse", "secret1");
             a.Crabs = 500;
@@ -162,7 +162,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_RechargeIsUnpaidAndPayLinksOpen()
+        public void RechargeIsUnpaidAndPayLinksOpen()
         {
             TestScene.AddUser("j18pay", "secret1");
             using (TestScene scene = InHall("j18pay"))
@@ -190,7 +190,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_CardChecksShowTheCodesTexts()
+        public void CardChecksShowTheCodesTexts()
         {
             TestScene.AddUser("j18checks", "secret1");
             using (TestScene scene = InHall("j18checks"))
