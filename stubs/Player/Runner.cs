@@ -89,7 +89,7 @@ namespace Player
                     go.AddComponent<UISprite>();
                 }
             }
-            // The one link the login job needs: the inputs that Login's code reaches by path.
+            // The one link logging in needs: the inputs that Login's code reaches by path.
             login.InputUNames = login.transform.Find("Panel/InputUName").GetComponent<UIInput>();
             login.InputPwds = login.transform.Find("Panel/InputPwd").GetComponent<UIInput>();
             // The register panel is Reg's own object (as the login panel is Login's), so its fields hide with it.
