@@ -200,7 +200,7 @@ namespace Player
                 return !Host.QuitRequested;
             }
             string[] words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            float frames = 0.2f;
+            float seconds = 0.2f;
             try
             {
                 switch (words[0])
@@ -221,7 +221,7 @@ namespace Player
                         Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                         break;
                     case "wait":
-                        frames = float.Parse(words[1], CultureInfo.InvariantCulture);
+                        seconds = float.Parse(words[1], CultureInfo.InvariantCulture);
                         break;
                     case "quit":
                         return false;
@@ -240,7 +240,7 @@ namespace Player
                 string at = (e.StackTrace ?? string.Empty).Trim().Split('\n')[0].Trim();
                 output.WriteLine("Exception: " + e.GetType().FullName + ": " + e.Message + " (" + at + ")");
             }
-            RunFrames(frames);
+            RunFrames(seconds);
             if (button != null)
             {
                 if (UICamera.selectedObject == button)
