@@ -436,7 +436,7 @@ namespace GameServer
                 Auto = false;
                 Msg("Q0");
                 if (cur == 0 && InHand)
-                    Wait(SecondsLeftFor() * 1000 + 2000);
+                    Wait(ClockSeconds() * 1000 + 2000);
             }
             else if (code == 'J' && nick[0] != null)
             {
@@ -446,7 +446,7 @@ namespace GameServer
             }
         }
 
-        int SecondsLeftFor()
+        int ClockSeconds()
         {
             return Phase == Play ? GameService.TurnSeconds : Phase == Counter ? GameService.CounterSeconds : GameService.BidSeconds;
         }
