@@ -802,7 +802,7 @@ public class GameManage : MonoBehaviour {
     }
     void showFirstturnForJFen(int jfen, int pos)
     {
-        PokerManager.getIntence().DizhuPosition1 = -1;
+        PokerManager.getIntence().DizhuPosition = -1;
         if (jfen == 0)
         {
             PokerManager.getIntence().ShowTextByType(pos, PokerManager.TextType.BUJIAO);
@@ -815,7 +815,7 @@ public class GameManage : MonoBehaviour {
         {
             // A 3-point bid makes the bidder landlord at once, so no text is shown. The stored
             // seat is what the landlord head and the kick animation rely on.
-            PokerManager.getIntence().DizhuPosition1 = pos;//设置位置 为显示叫地主 显示地主头像的判断条件
+            PokerManager.getIntence().DizhuPosition = pos;//设置位置 为显示叫地主 显示地主头像的判断条件
         }
         SoundHelper.PlayJfenSound(jfen, pos);
     }
@@ -824,7 +824,7 @@ public class GameManage : MonoBehaviour {
         PokerManager poker = PokerManager.getIntence();
         if (nJiaofen == 1)//1 踹地主 0 不踹地主
         {
-            poker.ChuaiDizhuAnmition(nPos, poker.DizhuPosition1);
+            poker.ChuaiDizhuAnmition(nPos, poker.DizhuPosition);
             // The kicking seat is stored so a later counter-kick animates back toward it.
             poker.NWhoChuaiPosition = nPos;
             poker.ShowTextByType(nPos, PokerManager.TextType.CHUAI);
@@ -1593,7 +1593,7 @@ public class GameManage : MonoBehaviour {
         GameNpc.getIntance().flushMyMoney();
         Num1Position = -1;
         int pos = msg[0] - '0';
-        PokerManager.getIntence().DizhuPosition1 = pos;
+        PokerManager.getIntence().DizhuPosition = pos;
         // The landlord head is switched only once per hand. setJieSuan sets nShowDizhu back to 0.
         if (nShowDizhu == 0)
         {
@@ -2106,7 +2106,7 @@ public class GameManage : MonoBehaviour {
         gamescene_type = 1;
         MssageBoxActType = -1;
         UIManage.getInstance().OpenOrCloseFunPanelmainBtn(false);
-        PokerManager.getIntence().DizhuPosition1       = -1;
+        PokerManager.getIntence().DizhuPosition       = -1;
         PokerManager. getIntence().updateCancerTuoguanBtn(false);
         myddzpanel.SetActive(false);
         clearDesk();
@@ -2223,7 +2223,7 @@ public class GameManage : MonoBehaviour {
         }
         else//显示叫分完的界面
         {
-            poker.DizhuPosition1 = int.Parse(fields[0]);
+            poker.DizhuPosition = int.Parse(fields[0]);
             for (int i = 0; i < 3; i++)
             {
                 gNpc.showHero(i, true);
@@ -2339,7 +2339,7 @@ public class GameManage : MonoBehaviour {
             PokerManager.getIntence().updateCancerTuoguanBtn(false);
             // Base score and multiplier are reset for the next hand.
             PokerManager.getIntence().showAndUpdateDifen("0", "1");
-            PokerManager.getIntence().DizhuPosition1 = -1;
+            PokerManager.getIntence().DizhuPosition = -1;
             PokerManager.getIntence().NWhoChuaiPosition = -1;
         }
     }

@@ -243,7 +243,7 @@ public class GameNpc: MonoBehaviour
     private int pre_dzpos = -2;
     private void Update()
     {
-        int curpos = PokerManager.getIntence().DizhuPosition1;
+        int curpos = PokerManager.getIntence().DizhuPosition;
         if (curpos != pre_dzpos) {
             pre_dzpos = curpos;
             if (curpos == -1) {

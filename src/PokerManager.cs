@@ -30,7 +30,7 @@ public class PokerManager : MonoBehaviour
     private static PokerManager pManage = null;//单例
 
     public GameObject mBomb;                //爆炸动画
-    private int DizhuPosition = -1;
+    private int dizhuPosition = -1;
     private int nWhoChuaiPosition = -1;
     public GameObject[] mTextChuai;         //喊词 
     public GameObject[] mTextMeishi; 
@@ -722,7 +722,7 @@ public class PokerManager : MonoBehaviour
             p.GetComponent<UISprite>().depth = 80 + i;
             cardBtn.IsClick = false;
             // Only the last card carries the icon, and only when seat 0 is the landlord.
-            if (i == id.Length - 1 && pManage.DizhuPosition == 0)
+            if (i == id.Length - 1 && pManage.dizhuPosition == 0)
             {
                 cardBtn.IsShowICons=true;
             }
@@ -834,7 +834,7 @@ public class PokerManager : MonoBehaviour
             p.SetActive(true);
             p.transform.localPosition = new Vector3(0f, 0f, 0f);
             cardBtn.IsClick = false;
-            if (i == id.Length - 1 && pManage.DizhuPosition == player)
+            if (i == id.Length - 1 && pManage.dizhuPosition == player)
             {
                 cardBtn.IsShowICons=true;
             }
@@ -912,7 +912,7 @@ public class PokerManager : MonoBehaviour
                     GameObject p = cardBtn.CardProb;
                     p.SetActive(true);
                     cardBtn.IsClick = false;
-                    if (i == id.Length - 1 && pManage.DizhuPosition == player)
+                    if (i == id.Length - 1 && pManage.dizhuPosition == player)
                     {
                         cardBtn.IsShowICons=true;
                     }
@@ -1101,7 +1101,7 @@ public class PokerManager : MonoBehaviour
             PokerManager.p2Cards.Clear();
             GameNpc.getIntance().reSetHero();
 
-            pManage.DizhuPosition1 = -1;
+            pManage.DizhuPosition = -1;
             pManage.clearHandCards();
             pManage.updateCancerTuoguanBtn(false);
 			PokerManager pm=PokerManager.getIntence();
@@ -1204,7 +1204,7 @@ public class PokerManager : MonoBehaviour
         for (int i = 0; i < CardList.Count; ++i)
         {
             GameObject p = CardList[i].CardProb;
-            if (i == CardList.Count - 1 && DizhuPosition == 0)
+            if (i == CardList.Count - 1 && dizhuPosition == 0)
             {
                 CardList[i].IsShowICons = true;
             }
@@ -1383,10 +1383,10 @@ public class PokerManager : MonoBehaviour
     {
     }
 
-    public int DizhuPosition1
+    public int DizhuPosition
     {
-        get { return this.DizhuPosition; }
-        set { this.DizhuPosition = value; }
+        get { return this.dizhuPosition; }
+        set { this.dizhuPosition = value; }
     }
 
     public int NWhoChuaiPosition
