@@ -1,4 +1,4 @@
-// Plain stand-in of the Unity engine: Object, GameObject, Component, Transform, Behaviour and MonoBehaviour.
+// Plain stand-in of the Unity engine: Object, GameObject, Component, Behaviour and MonoBehaviour.
 // Objects live in the scene that UnityEngine.Host keeps and drives; nothing is drawn.
 using System;
 using System.Collections;
